@@ -1,0 +1,80 @@
+using UnityEngine;
+
+/// <summary>
+/// Store button for a real-money purchase. The price and merch name set in the Inspector go to
+/// StoreManager.BuyWithCash.
+/// </summary>
+public class ButtonBuyWithCash : Button
+{
+    private GameManager m_GameManager;
+    private InputManager m_InputManager;
+    private StoreManager m_StoreManager;
+
+    public GameObject m_HoldImage;
+
+    [Header("Price")]
+    [Space(10f)]
+    public float m_Cash;
+    public string m_MerchName;
+
+    private void Start()
+    {
+        m_GameManager = GameManager.instance;
+        m_InputManager = m_GameManager.m_InputManager;
+        m_StoreManager = m_GameManager.m_StoreManager;
+    }
+
+    private void LateUpdate()
+    {
+        if (m_GameManager.m_GameState != 1)
+            return;
+
+        CheckFinger();
+
+    }
+
+    void CheckFinger()
+    {
+        switch (m_InputManager.m_State)
+        {
+            case InputManager.IS_HOLD:
+                if (CheckRect(m_InputManager.m_Finger))
+                {
+                    m_Mode = Button.MODE_HOLD;
+                    m_HoldImage.SetActive(true);
+                    EatInput();
+                }
+                break;
+
+            case InputManager.IS_RELEASE:
+                // Only a press that began on this button can buy. A release outside cancels
+                // without calling the store.
+                if (m_Mode == Button.MODE_HOLD)
+                {
+                    if (CheckRect(m_InputManager.m_Finger))
+                    {
+                        // Mode is reset before the call, so one press-release pair makes a single
+                        // purchase call.
+                        m_Mode = Button.MODE_IDLE;
+                        m_HoldImage.SetActive(false);
+                        m_StoreManager.BuyWithCash(m_MerchName, m_Cash);
+                        EatInput();
+                    }
+                    else
+                    {
+                        m_Mode = Button.MODE_IDLE;
+                        m_HoldImage.SetActive(false);
+                        EatInput();
+                    }
+                }
+                break;
+
+            case InputManager.IS_NORMAL:
+                break;
+
+            default:
+                print("ERROR: CheckFinger() hit default");
+                break;
+        }
+    }
+}

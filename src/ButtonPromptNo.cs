@@ -1,0 +1,85 @@
+using UnityEngine;
+
+public class ButtonPromptNo : Button
+{
+    GameManager m_GameManager;
+    InputManager m_InputManager;
+    StoreManager m_StoreManager;
+
+    public GameObject m_HoldImage;
+
+    void Start()
+    {
+        m_GameManager = GameManager.instance;
+        m_InputManager = m_GameManager.m_InputManager;
+        m_StoreManager = m_GameManager.m_StoreManager;
+    }
+
+    void LateUpdate()
+    {
+        // Acts only in game state 10; in any other state m_Mode keeps its last value.
+        if(m_GameManager.m_GameState!=10)
+        {
+            return;
+        }
+
+        // Unlike ButtonPause, m_OffsetY is left unchanged before the rect check.
+        CheckFinger();
+    }
+
+    void CheckFinger()
+    {
+        switch(m_InputManager.m_State)
+        {
+            case 1:
+            {
+                if(CheckRect(m_InputManager.m_Finger))
+                {
+                    m_Mode = 1;
+                    m_HoldImage.SetActive(true);
+
+                    EatInput();
+                }
+            }
+            break;
+
+            case 2:
+            {
+                // A release counts only if the press started on this button.
+                if(m_Mode==1)
+                {
+                    if(CheckRect(m_InputManager.m_Finger))
+                    {                        
+                        m_Mode = 0;
+                        m_HoldImage.SetActive(false);
+
+                        m_StoreManager.ClickPromptNo();
+
+                        EatInput();
+                    }
+                    else
+                    {
+                        // Released off the button: the highlight clears without declining.
+                        m_Mode = 0;
+                        m_HoldImage.SetActive(false);
+
+                        EatInput();
+                    }
+                }
+            }
+            break;
+
+            case 0:
+            {
+                
+            }
+            break;
+
+            default:
+            {
+                print("ERROR: CheckFinger() hit default");
+            }
+            break;
+        }
+    }
+}

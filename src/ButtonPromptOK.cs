@@ -1,0 +1,72 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Only reacts in game state 10. A press must start and end inside CheckRect before
+/// StoreManager.ClickPromptOK runs.
+/// </summary>
+public class ButtonPromptOK : Button
+{
+	private GameManager m_GameManager;
+	private InputManager m_InputManager;
+	private StoreManager m_StoreManager;
+
+	public GameObject m_HoldImage;
+	
+	void Start()
+	{
+		m_GameManager = GameManager.instance;
+		m_InputManager = m_GameManager.m_InputManager;
+		m_StoreManager = m_GameManager.m_StoreManager;
+	}
+
+	void LateUpdate()
+	{
+		if (m_GameManager.m_GameState != 10) { return; }
+
+		CheckFinger();
+	}
+
+	void CheckFinger()
+	{
+		switch (m_InputManager.m_State)
+		{
+			case 1: // Just started
+				if (CheckRect(m_InputManager.m_Finger))
+				{
+					m_Mode = 1;
+					m_HoldImage.SetActive(true);
+					EatInput();
+				}
+				break;
+
+			case 2: // Ended
+				// A release counts only if the press began on this button; releasing outside just
+				// hides the hold image.
+				if (m_Mode == 1)
+				{
+					if (CheckRect(m_InputManager.m_Finger))
+					{
+						m_Mode = 0;
+						m_HoldImage.SetActive(false);
+						m_StoreManager.ClickPromptOK();
+						EatInput();
+					}
+					else
+					{
+						m_Mode = 0;
+						m_HoldImage.SetActive(false);
+						EatInput();
+					}
+				}
+				break;
+
+			case 0: // Idle
+				break;
+
+			default:
+				print("ERROR: CheckFinger() hit default");
+				break;
+		}
+	}
+}

@@ -1,0 +1,80 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Only reacts in game state 7. It buys a revive with coins.
+/// </summary>
+public class ButtonRevive : Button
+{
+	private GameManager m_GameManager;
+	private InputManager m_InputManager;
+	private ReviveManager m_ReviveManager;
+
+	public GameObject m_HoldImage;
+	
+	void Start()
+	{
+		m_GameManager = GameManager.instance;
+		m_InputManager = m_GameManager.m_InputManager;
+		m_ReviveManager = m_GameManager.m_ReviveManager;
+	}
+
+	void LateUpdate()
+	{
+		if (m_GameManager.m_GameState != 7) { return; }
+
+		// Refreshed from the player rig's height every frame before CheckFinger runs.
+		m_OffsetY = m_GameManager.m_PlayerController.m_Rig.position.y;
+
+		CheckFinger();
+	}
+
+	void CheckFinger()
+	{
+		switch (m_InputManager.m_State)
+		{
+			case 1: // Just started
+				if (CheckRect(m_InputManager.m_Finger))
+				{
+					m_Mode = 1;
+					m_HoldImage.SetActive(true);
+					EatInput();
+				}
+				break;
+
+			case 2: // Ended
+				if (m_Mode == 1)
+				{
+					if (CheckRect(m_InputManager.m_Finger))
+					{
+						m_Mode = 0;
+						m_HoldImage.SetActive(false);
+						// The price is checked before anything is spent; with too few coins the
+						// tap is consumed and nothing happens. Saving follows ReduceCoin, so 120
+						// coins at price 100 saves 20.
+						if (m_GameManager.m_CoinManager.m_Coin >= m_ReviveManager.m_RevivePrice)
+						{
+							m_ReviveManager.ActivateRevive();
+							m_GameManager.m_CoinManager.ReduceCoin(m_ReviveManager.m_RevivePrice);
+							m_GameManager.m_DataManager.SaveGameData();
+						}
+						EatInput();
+					}
+					else
+					{
+						m_Mode = 0;
+						m_HoldImage.SetActive(false);
+						EatInput();
+					}
+				}
+				break;
+
+			case 0: // Idle
+				break;
+
+			default:
+				print("ERROR: CheckFinger() hit default");
+				break;
+		}
+	}
+}

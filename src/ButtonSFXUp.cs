@@ -1,0 +1,74 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Only reacts in game state 2, which ButtonSettings sets after opening the settings page.
+/// </summary>
+public class ButtonSFXUp : Button
+{
+	private GameManager m_GameManager;
+	private InputManager m_InputManager;
+	private AudioMixerManager m_AudioMixerManager;
+	private SettingManager m_SettingManager;
+
+	public GameObject m_HoldImage;
+	
+	void Start()
+	{
+		m_GameManager = GameManager.instance;
+		m_InputManager = m_GameManager.m_InputManager;
+		m_AudioMixerManager = m_GameManager.m_AudioMixerManager;
+		m_SettingManager = m_GameManager.m_SettingManager;
+	}
+
+	void LateUpdate()
+	{
+		if (m_GameManager.m_GameState != 2) { return; }
+
+		CheckFinger();
+	}
+
+	void CheckFinger()
+	{
+		switch (m_InputManager.m_State)
+		{
+			case 1: // Just started
+				if (CheckRect(m_InputManager.m_Finger))
+				{
+					m_Mode = 1;
+					m_HoldImage.SetActive(true);
+					EatInput();
+				}
+				break;
+
+			case 2: // Ended
+				if (m_Mode == 1)
+				{
+					if (CheckRect(m_InputManager.m_Finger))
+					{
+						m_Mode = 0;
+						m_HoldImage.SetActive(false);
+						// Volume goes up before UpdateSFXDots, so the dots are redrawn after the
+						// change.
+						m_AudioMixerManager.SFXVolumeUp();
+						m_SettingManager.UpdateSFXDots();
+						EatInput();
+					}
+					else
+					{
+						m_Mode = 0;
+						m_HoldImage.SetActive(false);
+						EatInput();
+					}
+				}
+				break;
+
+			case 0: // Idle
+				break;
+
+			default:
+				print("ERROR: CheckFinger() hit default");
+				break;
+		}
+	}
+}

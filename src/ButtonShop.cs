@@ -1,0 +1,77 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Active in every game state except 10 and -1.
+/// </summary>
+public class ButtonShop : Button
+{
+	private GameManager m_GameManager;
+	private InputManager m_InputManager;
+	private NavigationManager m_NavigationManager;
+
+	public GameObject m_HoldImage;
+	public GameObject m_MainButton;
+	public GameObject m_SettingsButton;
+
+	void Start()
+	{
+		m_GameManager = GameManager.instance;
+		m_InputManager = m_GameManager.m_InputManager;
+		m_NavigationManager = m_GameManager.m_NavigationManager;
+	}
+
+	void LateUpdate()
+	{
+		if (m_GameManager.m_GameState == 10 || m_GameManager.m_GameState == -1) { return; }
+
+		CheckFinger();
+	}
+
+	void CheckFinger()
+	{
+		switch (m_InputManager.m_State)
+		{
+			case 1: // Just started
+				if (CheckRect(m_InputManager.m_Finger))
+				{
+					m_Mode = 1;
+					m_HoldImage.SetActive(true);
+					EatInput();
+				}
+				break;
+
+			case 2: // Ended
+				if (m_Mode == 1)
+				{
+					if (CheckRect(m_InputManager.m_Finger))
+					{
+						m_Mode = 0;
+						m_HoldImage.SetActive(false);
+						m_NavigationManager.OpenWorkshopPage();
+						m_SettingsButton.SetActive(true);
+						m_MainButton.SetActive(true);
+						// Hiding itself stops its own LateUpdate. State 1 is the one the unequip
+						// and workshop buttons listen for, so it must be set here.
+						gameObject.SetActive(false);
+						GameManager.instance.m_GameState = 1;
+						EatInput();
+					}
+					else
+					{
+						m_Mode = 0;
+						m_HoldImage.SetActive(false);
+						EatInput();
+					}
+				}
+				break;
+			
+			case 0: // Idle
+				break;
+
+			default:
+				print("ERROR: CheckFinger() hit default");
+				break;
+		}
+	}
+}

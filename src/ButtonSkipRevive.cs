@@ -1,0 +1,73 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Shares game state 7 with ButtonRevive. Releasing inside CheckRect calls
+/// ReviveManager.SkipRevive.
+/// </summary>
+public class ButtonSkipRevive : Button
+{
+	private GameManager m_GameManager;
+	private InputManager m_InputManager;
+	private ReviveManager m_ReviveManager;
+
+	public GameObject m_HoldImage;
+	
+	void Start()
+	{
+		m_GameManager = GameManager.instance;
+		m_InputManager = m_GameManager.m_InputManager;
+		m_ReviveManager = m_GameManager.m_ReviveManager;
+	}
+
+	void LateUpdate()
+	{
+		if (m_GameManager.m_GameState != 7) { return; }
+
+		// Refreshed from the player rig's height every frame before CheckFinger runs.
+		m_OffsetY = m_GameManager.m_PlayerController.m_Rig.position.y;
+
+		CheckFinger();
+	}
+
+	void CheckFinger()
+	{
+		switch (m_InputManager.m_State)
+		{
+			case 1: // Just started
+				if (CheckRect(m_InputManager.m_Finger))
+				{
+					m_Mode = 1;
+					m_HoldImage.SetActive(true);
+					EatInput();
+				}
+				break;
+
+			case 2: // Ended
+				if (m_Mode == 1)
+				{
+					if (CheckRect(m_InputManager.m_Finger))
+					{
+						m_Mode = 0;
+						m_HoldImage.SetActive(false);
+						m_ReviveManager.SkipRevive();
+						EatInput();
+					}
+					else
+					{
+						m_Mode = 0;
+						m_HoldImage.SetActive(false);
+						EatInput();
+					}
+				}
+				break;
+
+			case 0: // Idle
+				break;
+
+			default:
+				print("ERROR: CheckFinger() hit default");
+				break;
+		}
+	}
+}

@@ -1,0 +1,38 @@
+using UnityEngine;
+
+/// <summary>
+/// Main-page button (state 0) that acts on press, not release. It starts the start animation
+/// immediately.
+/// </summary>
+public class ButtonStart : Button
+{
+    private GameManager m_GameManager;
+    private InputManager m_InputManager;
+
+    private void Start()
+    {
+        m_GameManager = GameManager.instance;
+        m_InputManager = m_GameManager.m_InputManager;
+    }
+
+    private void LateUpdate()
+    {
+        if (m_GameManager.m_GameState != 0)
+            return;
+
+        CheckFinger();
+
+    }
+
+    void CheckFinger()
+    {
+        if (m_InputManager.m_State == InputManager.IS_HOLD)
+        {
+            if (CheckRect(m_InputManager.m_Finger))
+            {
+                m_GameManager.MainPageToStartAnimation();
+                EatInput();
+            }
+        }
+    }
+}

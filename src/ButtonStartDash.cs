@@ -1,0 +1,77 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Only reacts in game state 4. It buys a start dash with coins.
+/// </summary>
+public class ButtonStartDash : Button
+{
+	private GameManager m_GameManager;
+	private InputManager m_InputManager;
+	private StartDashManager m_StartDashManager;
+
+	public GameObject m_HoldImage;
+	
+	void Start()
+	{
+		m_GameManager = GameManager.instance;
+		m_InputManager = m_GameManager.m_InputManager;
+		m_StartDashManager = m_GameManager.m_StartDashManager;
+	}
+
+	void LateUpdate()
+	{
+		if (m_GameManager.m_GameState != 4) { return; }
+
+		CheckFinger();
+	}
+
+	void CheckFinger()
+	{
+		switch (m_InputManager.m_State)
+		{
+			case 1: // Just started
+				if (CheckRect(m_InputManager.m_Finger))
+				{
+					m_Mode = 1;
+					m_HoldImage.SetActive(true);
+					EatInput();
+				}
+				break;
+
+			case 2: // Ended
+				if (m_Mode == 1)
+				{
+					if (CheckRect(m_InputManager.m_Finger))
+					{
+						m_Mode = 0;
+						m_HoldImage.SetActive(false);
+						// The price is checked before spending; with too few coins the tap is
+						// consumed and nothing happens. Saving follows ReduceCoin, so the stored
+						// balance already excludes the price.
+						if (m_GameManager.m_CoinManager.m_Coin >= m_StartDashManager.m_DashPrice)
+						{
+							m_StartDashManager.ActivateStartDash();
+							m_GameManager.m_CoinManager.ReduceCoin(m_StartDashManager.m_DashPrice);
+							m_GameManager.m_DataManager.SaveGameData();
+						}
+						EatInput();
+					}
+					else
+					{
+						m_Mode = 0;
+						m_HoldImage.SetActive(false);
+						EatInput();
+					}
+				}
+				break;
+
+			case 0: // Idle
+				break;
+
+			default:
+				print("ERROR: CheckFinger() hit default");
+				break;
+		}
+	}
+}

@@ -1,0 +1,72 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Only reacts in game state 1, which ButtonShop sets.
+/// </summary>
+public class ButtonUnequip : Button
+{
+	private GameManager m_GameManager;
+	private InputManager m_InputManager;
+	private StoreManager m_StoreManager;
+
+	public GameObject m_HoldImage;
+	public string m_MerchName;
+
+	void Start()
+	{
+		m_GameManager = GameManager.instance;
+		m_InputManager = m_GameManager.m_InputManager;
+		m_StoreManager = m_GameManager.m_StoreManager;
+	}
+
+	void LateUpdate()
+	{
+		if (m_GameManager.m_GameState != 1) { return; }
+
+		CheckFinger();
+	}
+
+	void CheckFinger()
+	{
+		switch (m_InputManager.m_State)
+		{
+			case 1: // Just started
+				if (CheckRect(m_InputManager.m_Finger))
+				{
+					m_Mode = 1;
+					m_HoldImage.SetActive(true);
+					EatInput();
+				}
+				break;
+
+			case 2: // Ended
+				if (m_Mode == 1)
+				{
+					if (CheckRect(m_InputManager.m_Finger))
+					{
+						m_Mode = 0;
+						m_HoldImage.SetActive(false);
+						// m_MerchName is set per button and passed unchanged, so each unequip
+						// button must name its own merch.
+						m_StoreManager.Unequip(m_MerchName);
+						EatInput();
+					}
+					else
+					{
+						m_Mode = 0;
+						m_HoldImage.SetActive(false);
+						EatInput();
+					}
+				}
+				break;
+
+			case 0: // Idle
+				break;
+
+			default:
+				print("ERROR: CheckFinger() hit default");
+				break;
+		}
+	}
+}

@@ -1,0 +1,70 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Press tracking for opening the upgrade tab.
+/// </summary>
+public class ButtonWorkshop : Button
+{
+	private GameManager m_GameManager;
+	private InputManager m_InputManager;
+	private NavigationManager m_NavigationManager;
+
+	public GameObject m_HoldImage;
+	
+	void Start()
+	{
+		m_GameManager = GameManager.instance;
+		m_InputManager = m_GameManager.m_InputManager;
+		m_NavigationManager = m_GameManager.m_NavigationManager;
+	}
+
+	void LateUpdate()
+	{
+		// Skipped outside game state 1 and while m_Tab is 1.
+		if (m_GameManager.m_GameState != 1 || m_NavigationManager.m_Tab == 1) { return; }
+
+		CheckFinger();
+	}
+
+	void CheckFinger()
+	{
+		switch (m_InputManager.m_State)
+		{
+			case 1: // Just started
+				if (CheckRect(m_InputManager.m_Finger))
+				{
+					m_Mode = 1;
+					m_HoldImage.SetActive(true);
+					EatInput();
+				}
+				break;
+
+			case 2: // Ended
+				if (m_Mode == 1)
+				{
+					if (CheckRect(m_InputManager.m_Finger))
+					{
+						m_Mode = 0;
+						m_HoldImage.SetActive(false);
+						m_NavigationManager.OpenUpgradeTab();
+						EatInput();
+					}
+					else
+					{
+						m_Mode = 0;
+						m_HoldImage.SetActive(false);
+						EatInput();
+					}
+				}
+				break;
+
+			case 0: // Idle
+				break;
+
+			default:
+				print("ERROR: CheckFinger() hit default");
+				break;
+		}
+	}
+}

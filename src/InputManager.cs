@@ -1,0 +1,106 @@
+using UnityEngine;
+
+public class InputManager : MonoBehaviour
+{
+    public Vector2 startPos, direction, endPos;
+    
+    public int m_State;
+    public const int FINGER_OTHER = 0;
+    public const int FINGER_DOWN = 1;
+    public const int FINGER_UP = 2;
+
+    public Vector2 m_Finger;
+
+    public float m_MinSwipeRadius;
+
+    /// <summary>
+    /// m_State lasts one frame. FINGER_DOWN and FINGER_UP are seen only in the frame the touch
+    /// began or ended.
+    /// </summary>
+    void Update()
+    {
+        m_State = FINGER_OTHER;
+
+        GetTouchInput();
+    }
+
+    private void GetMouseInput()
+    {
+        if (Input.GetMouseButtonDown(0))
+        {
+            Vector2 point = new Vector2(Input.mousePosition.x, Input.mousePosition.y);
+            m_Finger = point;
+            m_State = FINGER_DOWN;
+        }
+        else if (Input.GetMouseButtonUp(0))
+        {
+            Vector2 point = new Vector2(Input.mousePosition.x, Input.mousePosition.y);
+            m_Finger = point;
+            m_State = FINGER_UP;
+        }
+        else if (Input.GetMouseButton(0))
+        {
+            Vector2 point = new Vector2(Input.mousePosition.x, Input.mousePosition.y);
+            m_Finger = point;
+        }
+    }
+
+    /// <summary>
+    /// Only the first touch is read and other fingers are ignored. A canceled touch never sets
+    /// FINGER_UP.
+    /// </summary>
+    private void GetTouchInput()
+    {
+        if (Input.touchCount > 0) // If there are touches
+        {
+            Touch t = Input.GetTouch(0);
+        
+            switch (t.phase) {//see what phase the touch is in
+                case TouchPhase.Began:  //the first frame of the touch
+                    startPos = t.position;
+                    m_Finger = t.position;
+                    m_State = FINGER_DOWN;
+                    break;
+                case TouchPhase.Moved:  //a finger is moving and touching the screen
+                    // Measured from where the touch began, not from the previous frame.
+                    direction = t.position - startPos;
+                    m_Finger = t.position;
+                    break;
+                case TouchPhase.Ended:  //the last frame of the touch
+                    endPos = t.position;
+                    CheckSwipe();   // Check for swipe.
+
+                    m_Finger = t.position;
+                    m_State = FINGER_UP;
+                    break;
+                case TouchPhase.Stationary: //the finger has not moved
+                    break;
+                case TouchPhase.Canceled:   //touch is canceled
+                    break;
+                default:
+                    print("ERROR: touch control hit default");
+                    break;
+            }
+        }
+    }
+
+    /// <summary>
+    /// A swipe must travel farther than m_MinSwipeRadius. Comparing squared lengths avoids a square
+    /// root.
+    /// </summary>
+    private void CheckSwipe()
+    {
+        Vector2 delta = endPos - startPos;
+        if (delta.sqrMagnitude > m_MinSwipeRadius * m_MinSwipeRadius)
+        {
+            if (delta.x < delta.y)
+            {
+            }
+            
+        }
+        else
+        {
+        }
+        
+    }
+}

@@ -1,0 +1,82 @@
+using System.Collections;
+using TMPro;
+using UnityEngine;
+
+public class RoboOilPointsController : MonoBehaviour
+{
+    public TextMeshPro m_PointsText;
+    public float m_FadeSpeed;
+    public float m_ExpandRate;
+    public float m_ExpandSpeed;
+    public RoboController m_RoboController;
+    private OilManager m_OilManager;
+    public Transform m_CoinBag;
+    public float m_TimeBetweenCoins;
+
+
+    private void OnTriggerEnter2D(Collider2D other)
+    {
+        //Make sure only collider get hit
+        if (GameManager.instance.m_GameState != GameManager.STATE_INGAME)
+        {
+            return;
+        }
+        if (other.name != "Pick Up Collider")
+        {
+            return;
+        }
+
+        //Add Points
+
+        m_OilManager = GameManager.instance.m_OilManager;
+        int points = m_OilManager.GetNP();
+        //Crit
+        if (m_OilManager.m_Crit)
+        {
+            int a = Random.Range(1, 101);
+            if (a <= m_OilManager.m_CritChance)
+            {
+                points *= 2;
+            }
+        }
+        //interact with display program from OilManager
+        m_OilManager.AddOil(points);
+        m_OilManager.TriggerCombo();
+        //Instan coins and send to Power Oil Bar
+
+        StartCoroutine(GenerateCoins(other.transform.parent, points));
+
+        //turn this collider off in order to avoid duplication counting
+        GetComponent<CircleCollider2D>().enabled = false;
+    }
+
+    IEnumerator GenerateCoins(Transform magnet, int points)
+    {
+        for (int i = 0; i < points; i++)
+        {
+            yield return new WaitForSeconds(m_TimeBetweenCoins);
+            GameObject coinPrefab = m_OilManager.m_OilPrefab;
+            GameObject coin = Instantiate(coinPrefab, m_CoinBag);
+            OilController cc = coin.GetComponent<OilController>();
+            cc.Init(m_CoinBag, magnet);
+        }
+    }
+    private void ShowPointsText(int points)
+    {
+        m_PointsText.enabled = true;
+        m_PointsText.text = "+" + points.ToString();
+        StartCoroutine(TextFade());
+    }
+
+    IEnumerator TextFade()
+    {
+        yield return new WaitForSeconds(0.3f);
+        Color color = m_PointsText.color;
+        while (color.a > 0f)
+        {
+            color.a -= m_FadeSpeed;
+            m_PointsText.color = color;
+            yield return new WaitForSeconds(0.03f);
+        }
+    }
+}

@@ -1,0 +1,32 @@
+using UnityEngine;
+using TMPro;
+
+public class RoboOneHit : MonoBehaviour
+{
+
+    public RoboController m_RoboController;
+
+
+    private void OnTriggerEnter2D(Collider2D other)
+    {
+
+        if (GameManager.instance.m_GameState != GameManager.STATE_INGAME)
+        {
+            return;
+        }
+        if (other.name != "Hit Collider")
+        {
+            return;
+        }
+        //Force player to die and ini press when the box is still off screen
+        GameManager.instance.OnToOverAnimation();
+
+
+        Animator animator = GameManager.instance.m_PlayerController.m_BoxHitAnimator;
+        animator.gameObject.SetActive(true);
+        animator.Play("Hit");
+        PlayerController player = GameManager.instance.m_PlayerController;
+        player.m_BoxAnimator.gameObject.SetActive(false);
+        GameManager.instance.m_NavigationManager.SetGameOverImage(100);
+    }
+}

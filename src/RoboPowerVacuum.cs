@@ -1,0 +1,59 @@
+using System.Collections;
+using UnityEngine;
+
+public class RoboPowerVacuum : MonoBehaviour
+{
+    public RoboController m_RoboController;
+    private CoinManager m_CoinManager;
+    public Transform m_CoinBag;
+    public float m_TimeBetweenCoins;
+
+
+    private void OnTriggerEnter2D(Collider2D other)
+    {
+        if (GameManager.instance.m_GameState != GameManager.STATE_INGAME)
+        {
+            return;
+        }
+        if (other.name != "Vacuum Collider")
+        {
+            return;
+        }
+
+        //Add Points
+
+        m_CoinManager = GameManager.instance.m_CoinManager;
+        int points = m_CoinManager.GetNP();
+        points *= 2;
+        //Crit
+        if (m_CoinManager.m_Crit)
+        {
+            int a = Random.Range(1, 101);
+            if (a <= m_CoinManager.m_CritChance)
+            {
+                points *= 2;
+            }
+        }
+
+        m_CoinManager.TriggerCombo();
+        //Instan coins and send to Power Oil Bar
+
+        StartCoroutine(GenerateCoins(other.transform.parent, points));
+
+
+        //turn this collider off in order to avoid duplication counting
+        GetComponent<CircleCollider2D>().enabled = false;
+    }
+
+    IEnumerator GenerateCoins(Transform magnet, int points)
+    {
+        for (int i = 0; i < points; i++)
+        {
+            yield return new WaitForSeconds(m_TimeBetweenCoins);
+            GameObject coinPrefab = m_CoinManager.GetCoinPrefab();
+            GameObject coin = Instantiate(coinPrefab, m_CoinBag);
+            CoinController cc = coin.GetComponent<CoinController>();
+            cc.Init(m_CoinBag, magnet);
+        }
+    }
+}
