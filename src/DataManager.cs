@@ -72,8 +72,8 @@ public class DataManager : MonoBehaviour
     public void LoadGameData()
     {
     	GameData data = m_SaveLoadManager.Load();
-		// With no saved data, LoadNewGame leaves the fields as they are and SyncData is not
-		// called.
+		// With no saved data, LoadNewGame hands the starting values set on this object to the
+		// managers.
 		if (data == null)
 		{
 			LoadNewGame();
@@ -111,6 +111,7 @@ public class DataManager : MonoBehaviour
 
 	void LoadNewGame()
 	{
+		SyncData();
 	}
 
 	/// <summary>

@@ -30,6 +30,7 @@ public class ExtraLifeManager : MonoBehaviour
 
     private void UpdateGoldenFeatherText()
     {
+        m_GoldenFeatherText.text = m_GoldenFeatherCount.ToString();
     }
 
     public void UpdateGoldenFeather(int n)

@@ -5,21 +5,21 @@ public class InputManager : MonoBehaviour
     public Vector2 startPos, direction, endPos;
     
     public int m_State;
-    public const int FINGER_OTHER = 0;
-    public const int FINGER_DOWN = 1;
-    public const int FINGER_UP = 2;
+    public const int IS_NORMAL = 0;
+    public const int IS_HOLD = 1;
+    public const int IS_RELEASE = 2;
 
     public Vector2 m_Finger;
 
     public float m_MinSwipeRadius;
 
     /// <summary>
-    /// m_State lasts one frame. FINGER_DOWN and FINGER_UP are seen only in the frame the touch
+    /// m_State lasts one frame. IS_HOLD and IS_RELEASE are seen only in the frame the touch
     /// began or ended.
     /// </summary>
     void Update()
     {
-        m_State = FINGER_OTHER;
+        m_State = IS_NORMAL;
 
         GetTouchInput();
     }
@@ -30,13 +30,13 @@ public class InputManager : MonoBehaviour
         {
             Vector2 point = new Vector2(Input.mousePosition.x, Input.mousePosition.y);
             m_Finger = point;
-            m_State = FINGER_DOWN;
+            m_State = IS_HOLD;
         }
         else if (Input.GetMouseButtonUp(0))
         {
             Vector2 point = new Vector2(Input.mousePosition.x, Input.mousePosition.y);
             m_Finger = point;
-            m_State = FINGER_UP;
+            m_State = IS_RELEASE;
         }
         else if (Input.GetMouseButton(0))
         {
@@ -47,7 +47,7 @@ public class InputManager : MonoBehaviour
 
     /// <summary>
     /// Only the first touch is read and other fingers are ignored. A canceled touch never sets
-    /// FINGER_UP.
+    /// IS_RELEASE.
     /// </summary>
     private void GetTouchInput()
     {
@@ -59,7 +59,7 @@ public class InputManager : MonoBehaviour
                 case TouchPhase.Began:  //the first frame of the touch
                     startPos = t.position;
                     m_Finger = t.position;
-                    m_State = FINGER_DOWN;
+                    m_State = IS_HOLD;
                     break;
                 case TouchPhase.Moved:  //a finger is moving and touching the screen
                     // Measured from where the touch began, not from the previous frame.
@@ -71,7 +71,7 @@ public class InputManager : MonoBehaviour
                     CheckSwipe();   // Check for swipe.
 
                     m_Finger = t.position;
-                    m_State = FINGER_UP;
+                    m_State = IS_RELEASE;
                     break;
                 case TouchPhase.Stationary: //the finger has not moved
                     break;

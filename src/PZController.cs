@@ -69,7 +69,7 @@ public class PZController : MonoBehaviour
 
     private void Update()
     {
-        if (GameManager.instance.m_GameState != GameManager.STATE_INGAME)
+        if (GameManager.instance.m_GameState != GameManager.GAME_ON)
         {
             return;
         }

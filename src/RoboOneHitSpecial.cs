@@ -8,7 +8,7 @@ public class RoboOneHitSpecial : MonoBehaviour
 
     private void OnTriggerEnter2D(Collider2D other)
     {
-        if (GameManager.instance.m_GameState != GameManager.STATE_INGAME)
+        if (GameManager.instance.m_GameState != GameManager.GAME_ON)
         {
             return;
         }

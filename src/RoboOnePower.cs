@@ -24,7 +24,7 @@ public class RoboOnePower : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        if (GameManager.instance.m_GameState != GameManager.STATE_INGAME)
+        if (GameManager.instance.m_GameState != GameManager.GAME_ON)
         {
             return;
         }

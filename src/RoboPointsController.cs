@@ -17,7 +17,7 @@ public class RoboPointsController : MonoBehaviour
     private void OnTriggerEnter2D(Collider2D other)
     {
         //Make sure only collider get hit
-        if (GameManager.instance.m_GameState != GameManager.STATE_INGAME)
+        if (GameManager.instance.m_GameState != GameManager.GAME_ON)
         {
             return;
         }

@@ -65,9 +65,9 @@ public class StoreManager : MonoBehaviour
     // panel
     private void ShowPromptIGC(bool enough)
     {
-        // Puts the game in the Prompt state while a dialog is open; each button handler moves it
-        // on to Retracting.
-        m_GameManager.m_GameState = GameManager.GamePlayStates.Prompt;
+        // Puts the game in the store prompt state while a dialog is open; each button handler
+        // moves it back to the store page.
+        m_GameManager.m_GameState = GameManager.GAME_STORE_PROMPT;
         if (enough) m_PromptEnough.SetActive(true);
         else m_PromptNotEnough.SetActive(true);
     }
@@ -75,12 +75,12 @@ public class StoreManager : MonoBehaviour
     // button
     public void ClickPromptOK()
     {
-        m_GameManager.m_GameState = GameManager.GamePlayStates.Retracting;
+        m_GameManager.m_GameState = GameManager.GAME_STORE_PAGE;
         m_PromptNotEnough.SetActive(false);
     }
     public void ClickPromptYes()
     {
-        m_GameManager.m_GameState = GameManager.GamePlayStates.Retracting;
+        m_GameManager.m_GameState = GameManager.GAME_STORE_PAGE;
         m_PromptEnough.SetActive(false);
         // Charges the price and names the item stored by the last BuyWithIGC call, so a second
         // purchase request before confirming replaces the first.
@@ -89,7 +89,7 @@ public class StoreManager : MonoBehaviour
     }
     public void ClickPromptNo()
     {
-        m_GameManager.m_GameState = GameManager.GamePlayStates.Retracting;
+        m_GameManager.m_GameState = GameManager.GAME_STORE_PAGE;
         m_PromptEnough.SetActive(false);
     }
 }

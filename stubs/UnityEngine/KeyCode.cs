@@ -1,0 +1,8 @@
+// A stand-in for the Unity engine: not Unity itself, only what the game's scripts call.
+namespace UnityEngine
+{
+    public enum KeyCode
+    {
+        P = 112
+    }
+}
