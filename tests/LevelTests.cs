@@ -1,0 +1,84 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+using Xunit;
+
+public class LevelTests
+{
+    private static List<T> All<T>()
+    {
+        return EngineHost.Objects.FindAll(go => go.GetComponent<T>() != null).ConvertAll(go => go.GetComponent<T>());
+    }
+
+    [Fact]
+    public void ZonesAreMadeAheadAndPassedOnesDestroyed()
+    {
+        using (TestScene scene = new TestScene())
+        {
+            GameManager gm = scene.Game;
+            scene.StartRun();
+            Assert.NotNull(scene.Find("Tutorial Zone(Clone)"));
+            Assert.Equal("Robo One(Clone)", All<RoboController>()[0].name);
+
+            // A long dash carries the ball far down with its hit collider off.
+            gm.m_StartDashManager.m_DashTime = 10f;
+            gm.m_StartDashManager.ActivateStartDash();
+            scene.Run("wait 6");
+            float location = gm.m_PlayerController.GetLocation();
+            Assert.True(location > 80f);
+
+            Assert.NotEmpty(All<EZController>());
+            Assert.All(All<EZController>(), z => Assert.InRange(z.m_Location, location - 30f, location + 25f));
+            Assert.All(All<BackgroundController>(), b => Assert.InRange(b.m_Location, location - 30f, location + 25f));
+            Assert.All(All<PZController>(), p => Assert.InRange(p.m_Location, location - 30f, location + 45f));
+            Assert.All(All<RoboController>(), r => Assert.True(-r.transform.position.y <= location + 25f));
+            Assert.True(All<RoboController>().Count > 5);
+            Assert.Single(EngineHost.Objects.FindAll(go => go.name == "Tutorial Zone(Clone)"));
+        }
+    }
+
+    [Fact]
+    public void TheNthRoboZoneDrawsFromTheFirstNKinds()
+    {
+        using (TestScene scene = new TestScene())
+        {
+            RZManager rz = scene.Game.m_RZManager;
+            List<string> kinds = new List<string>(Array.ConvertAll(rz.m_RoboPrefabs, p => p.name + "(Clone)"));
+            HashSet<int> seen = new HashSet<int>();
+            for (int round = 0; round < 2; round++)
+            {
+                rz.Init();
+                for (int n = 1; n <= 12; n++)
+                {
+                    rz.GenerateRoboZone(100f * n);
+                    RoboController robo = All<RoboController>().FindLast(r => true);
+                    int kind = kinds.IndexOf(robo.name);
+                    Assert.InRange(kind, 0, n - 1);
+                    seen.Add(kind);
+                    Assert.Equal(-100f * n, robo.transform.position.y, 3);
+                    Assert.InRange(robo.transform.position.x, -3f, 3f);
+                    Assert.InRange(robo.m_Arm.localScale.x, 0.8f, 1.2f);
+                    Assert.InRange(rz.GetLevelLength(), 6f, 10f);
+                }
+            }
+            Assert.Equal(4, seen.Count);
+        }
+    }
+
+    [Theory]
+    [InlineData(100f, "Environment 0(Clone)")]
+    [InlineData(101f, "Environment 1(Clone)")]
+    [InlineData(300f, "Environment 2(Clone)")]
+    [InlineData(400f, "Environment 3(Clone)")]
+    [InlineData(401f, "Environment 4(Clone)")]
+    public void EnvironmentZonesFollowTheDepthBand(float location, string expected)
+    {
+        using (TestScene scene = new TestScene())
+        {
+            GameObject zone = UnityEngine.Object.Instantiate(scene.Game.m_LevelManager.m_EZPrefab, scene.Game.m_LevelManager.m_RoboZoneContainer);
+            zone.GetComponent<EZController>().Init(location);
+            Assert.Equal(-location, zone.transform.position.y);
+            Assert.NotNull(EngineHost.Objects.Find(go => go.name == expected && go.transform.parent == zone.transform));
+        }
+    }
+}
