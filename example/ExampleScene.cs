@@ -521,6 +521,19 @@ public class ExampleScene
         return Make("Coin Bag", robo.m_Arm, 0f, 0f).transform;
     }
 
+    /// <summary>
+    /// The vacuum zone stays off until a vacuum power opens it.
+    /// </summary>
+    private static CircleCollider2D MakeVacuumZone(RoboController robo, Transform bag)
+    {
+        RoboPowerVacuum vacuum = MakeZone<RoboPowerVacuum>("Vacuum Zone", robo, 0f, 2.5f);
+        vacuum.m_CoinBag = bag;
+        vacuum.m_TimeBetweenCoins = 0.05f;
+        CircleCollider2D circle = vacuum.GetComponent<CircleCollider2D>();
+        circle.enabled = false;
+        return circle;
+    }
+
     private GameObject MakeRoboOne()
     {
         RoboController robo = MakeRobo("Robo One");
@@ -530,14 +543,10 @@ public class ExampleScene
         points.m_CoinBag = bag;
         points.m_TimeBetweenCoins = 0.05f;
         points.m_PointsText = MakeText("Points Text", points.transform, 0f, 1f);
-        RoboPowerVacuum vacuum = MakeZone<RoboPowerVacuum>("Vacuum Zone", robo, 0f, 2.5f);
-        vacuum.m_CoinBag = bag;
-        vacuum.m_TimeBetweenCoins = 0.05f;
-        vacuum.GetComponent<CircleCollider2D>().enabled = false;
         RoboOnePower power = robo.gameObject.AddComponent<RoboOnePower>();
         power.m_RoboController = robo;
         power.m_PointsZoneCollider = points.GetComponent<CircleCollider2D>();
-        power.m_VacuumZoneCollider = vacuum.GetComponent<CircleCollider2D>();
+        power.m_VacuumZoneCollider = MakeVacuumZone(robo, bag);
         return robo.gameObject;
     }
 
@@ -575,17 +584,12 @@ public class ExampleScene
         oil.m_CoinBag = bag;
         oil.m_TimeBetweenCoins = 0.05f;
         oil.m_PointsText = MakeText("Points Text", oil.transform, 0f, 1f);
-        RoboPowerVacuum vacuum = MakeZone<RoboPowerVacuum>("Vacuum Zone", robo, 0f, 2.5f);
-        vacuum.m_CoinBag = bag;
-        vacuum.m_TimeBetweenCoins = 0.05f;
-        vacuum.GetComponent<CircleCollider2D>().enabled = false;
-        RoboPowerDragonfly dragonfly = MakeZone<RoboPowerDragonfly>("Dragonfly Zone", robo, 0f, 1.5f);
-        dragonfly.GetComponent<CircleCollider2D>().enabled = false;
         RoboThreePower power = robo.gameObject.AddComponent<RoboThreePower>();
         power.m_RoboController = robo;
         power.m_PointsZoneCollider = oil.GetComponent<CircleCollider2D>();
-        power.m_VacuumZoneCollider = vacuum.GetComponent<CircleCollider2D>();
-        power.m_DragonflyZoneCollider = dragonfly.GetComponent<CircleCollider2D>();
+        power.m_VacuumZoneCollider = MakeVacuumZone(robo, bag);
+        power.m_DragonflyZoneCollider = MakeZone<RoboPowerDragonfly>("Dragonfly Zone", robo, 0f, 1.5f).GetComponent<CircleCollider2D>();
+        power.m_DragonflyZoneCollider.enabled = false;
         return robo.gameObject;
     }
 

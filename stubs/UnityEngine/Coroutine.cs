@@ -4,7 +4,7 @@ using System.Collections;
 namespace UnityEngine
 {
     /// <summary>
-    /// A running coroutine; it waits for a frame, for game time, or for another coroutine.
+    /// A running coroutine; it waits for the next frame or for game time.
     /// </summary>
     public class Coroutine
     {
@@ -12,7 +12,6 @@ namespace UnityEngine
         internal IEnumerator m_Routine;
         internal int m_WaitFrame;
         internal double m_WaitUntil;
-        internal Coroutine m_WaitFor;
         internal bool m_Done;
     }
 }

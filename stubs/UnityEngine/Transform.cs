@@ -64,14 +64,14 @@ namespace UnityEngine
             if (!(m_Parent is null)) m_Parent.m_Children.Add(this);
         }
 
-        public Vector3 TransformPoint(Vector3 point)
+        internal Vector3 TransformPoint(Vector3 point)
         {
             Vector3 scaled = new Vector3(point.x * localScale.x, point.y * localScale.y, point.z * localScale.z);
             Vector3 local = RotateZ(scaled, m_Angle) + localPosition;
             return m_Parent is null ? local : m_Parent.TransformPoint(local);
         }
 
-        public Vector3 InverseTransformPoint(Vector3 point)
+        internal Vector3 InverseTransformPoint(Vector3 point)
         {
             Vector3 p = m_Parent is null ? point : m_Parent.InverseTransformPoint(point);
             p = RotateZ(p - localPosition, -m_Angle);

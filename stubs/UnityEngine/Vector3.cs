@@ -16,7 +16,6 @@ namespace UnityEngine
             this.z = z;
         }
 
-        public static Vector3 zero { get { return new Vector3(0f, 0f, 0f); } }
         public static Vector3 one { get { return new Vector3(1f, 1f, 1f); } }
         public static Vector3 left { get { return new Vector3(-1f, 0f, 0f); } }
         public static Vector3 right { get { return new Vector3(1f, 0f, 0f); } }
@@ -33,7 +32,7 @@ namespace UnityEngine
             get
             {
                 float m = (float)Math.Sqrt(sqrMagnitude);
-                return m > 1e-5f ? this / m : zero;
+                return m > 1e-5f ? this / m : new Vector3(0f, 0f, 0f);
             }
         }
 
@@ -52,6 +51,5 @@ namespace UnityEngine
 
         public override bool Equals(object other) { return other is Vector3 v && this == v; }
         public override int GetHashCode() { return x.GetHashCode() ^ y.GetHashCode() ^ z.GetHashCode(); }
-        public override string ToString() { return "(" + x.ToString("0.00") + ", " + y.ToString("0.00") + ", " + z.ToString("0.00") + ")"; }
     }
 }
