@@ -308,8 +308,9 @@ public class ExampleScene
         scroll.m_ScollBarTopBorder = 7f;
         scroll.m_ScollBarBottomBorder = -8.5f;
 
-        MakeButton<ButtonBuyWithCash>("Buy Coins", nav.m_BankTab.transform, -1.5f, 0f, 3f, 1.2f, 15f).m_MerchName = "Coins 1000";
-        ((ButtonBuyWithCash)m_Buttons["Buy Coins"]).m_Cash = 0.99f;
+        ButtonBuyWithCash buyCoins = MakeButton<ButtonBuyWithCash>("Buy Coins", nav.m_BankTab.transform, -1.5f, 0f, 3f, 1.2f, 15f);
+        buyCoins.m_MerchName = "Coins 1000";
+        buyCoins.m_Cash = 0.99f;
 
         MerchCloset animeEye = MakeClosetMerch("AnimeEye", 0, nav.m_ClosetTab.transform, 3f);
         MerchCloset mustache = MakeClosetMerch("Mustache", 1, nav.m_ClosetTab.transform, 0f);
@@ -384,10 +385,12 @@ public class ExampleScene
         merch.m_MerchName = merchName;
         merch.m_CostumeID = costumeID;
         merch.ButtonBuy = MakeBuyButton("Buy " + merchName, tab, -1.5f, y, 15f, merchName, 150).gameObject;
-        merch.ButtonEquip = MakeButton<ButtonEquip>("Equip " + merchName, tab, -1.5f, y, 3f, 1.2f, 15f).gameObject;
-        ((ButtonEquip)m_Buttons["Equip " + merchName]).m_MerchName = merchName;
-        merch.ButtonUnequip = MakeButton<ButtonUnequip>("Unequip " + merchName, tab, -1.5f, y, 3f, 1.2f, 15f).gameObject;
-        ((ButtonUnequip)m_Buttons["Unequip " + merchName]).m_MerchName = merchName;
+        ButtonEquip equip = MakeButton<ButtonEquip>("Equip " + merchName, tab, -1.5f, y, 3f, 1.2f, 15f);
+        equip.m_MerchName = merchName;
+        merch.ButtonEquip = equip.gameObject;
+        ButtonUnequip unequip = MakeButton<ButtonUnequip>("Unequip " + merchName, tab, -1.5f, y, 3f, 1.2f, 15f);
+        unequip.m_MerchName = merchName;
+        merch.ButtonUnequip = unequip.gameObject;
         return merch;
     }
 
