@@ -546,6 +546,7 @@ public class ExampleScene
         points.m_CoinBag = bag;
         points.m_TimeBetweenCoins = 0.05f;
         points.m_PointsText = MakeText("Points Text", points.transform, 0f, 1f);
+        points.m_FadeSpeed = 0.1f;
         RoboOnePower power = robo.gameObject.AddComponent<RoboOnePower>();
         power.m_RoboController = robo;
         power.m_PointsZoneCollider = points.GetComponent<CircleCollider2D>();
@@ -587,6 +588,7 @@ public class ExampleScene
         oil.m_CoinBag = bag;
         oil.m_TimeBetweenCoins = 0.05f;
         oil.m_PointsText = MakeText("Points Text", oil.transform, 0f, 1f);
+        oil.m_FadeSpeed = 0.1f;
         RoboThreePower power = robo.gameObject.AddComponent<RoboThreePower>();
         power.m_RoboController = robo;
         power.m_PointsZoneCollider = oil.GetComponent<CircleCollider2D>();

@@ -18,13 +18,14 @@ public class AudioMixerManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Only stores the levels and refreshes the dot displays. The mixer parameters are set by the
-    /// Up and Down methods.
+    /// Stores the loaded levels, applies them to the mixer and refreshes the dot displays.
     /// </summary>
     public void SyncData(int sfxVolLvl, int bgmVolLvl)
     {
         m_SFXVolumeLevel = sfxVolLvl;
         m_BGMVolumeLevel = bgmVolLvl;
+        SetSFXVolume(LevelToVolume(m_SFXVolumeLevel));
+        SetBGMVolume(LevelToVolume(m_BGMVolumeLevel));
 
         GameManager.instance.m_SettingManager.UpdateSFXDots();
         GameManager.instance.m_SettingManager.UpdateBGMDots();

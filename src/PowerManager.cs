@@ -38,6 +38,11 @@ public class PowerManager : MonoBehaviour
     {
         m_PlayerController.m_Vacuum.SetActive(false);
         m_PowerMode = POWER_NONE;
+
+        m_PlayerController.m_HitCollider.GetComponent<CircleCollider2D>().enabled = true;
+        Animator boxAnimator = m_PlayerController.m_BoxAnimator;
+        boxAnimator.transform.localScale = Vector3.one;
+        boxAnimator.GetComponent<SpriteRenderer>().sortingLayerName = "Sprite";
     }
 
     public void EndPower(string powerType)

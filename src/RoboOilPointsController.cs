@@ -42,6 +42,7 @@ public class RoboOilPointsController : MonoBehaviour
         //interact with display program from OilManager
         m_OilManager.AddOil(points);
         m_OilManager.TriggerCombo();
+        ShowPointsText(points);
         //Instan coins and send to Power Oil Bar
 
         StartCoroutine(GenerateCoins(other.transform.parent, points));

@@ -41,6 +41,7 @@ public class RoboPointsController : MonoBehaviour
         }
 
         m_CoinManager.TriggerCombo();
+        ShowPointsText(points);
         //Instan coins and send to Power Oil Bar
 
         StartCoroutine(GenerateCoins(other.transform.parent, points));

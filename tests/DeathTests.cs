@@ -72,6 +72,13 @@ public class DeathTests
             scene.PlaceRobo(3, 0f, -1f);
             scene.Frames(3);
             AssertDead(scene, "Robo Three Dragonfly");
+
+            // The next run can be hit again.
+            scene.Run("event CallGameOver\nwait 1\ntap Ready\nevent CallGameStart");
+            Assert.Equal(Vector3.one, scene.Game.m_PlayerController.m_BoxAnimator.transform.localScale);
+            scene.PlaceRobo(0, 0f, 0f);
+            scene.Frames(2);
+            AssertDead(scene, "Robo One");
         }
     }
 

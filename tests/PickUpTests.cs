@@ -1,3 +1,4 @@
+using TMPro;
 using UnityEngine;
 using Xunit;
 
@@ -11,10 +12,13 @@ public class PickUpTests
             GameManager gm = scene.Game;
             Transform coinText = gm.m_CoinManager.m_CoinText.transform;
             scene.StartRun();
-            scene.PlaceRobo(0, 2.2f, 0f);
+            RoboController robo = scene.PlaceRobo(0, 2.2f, 0f);
+            TextMeshPro pointsText = robo.GetComponent<RoboOnePower>().m_PointsZoneCollider.GetComponent<RoboPointsController>().m_PointsText;
             scene.Frames(2);
             Assert.Equal(2, gm.m_CoinManager.m_NextPoints);
             Assert.Equal(0, gm.m_CoinManager.m_Coin);
+            Assert.Equal("+1", pointsText.text);
+            Assert.Equal(1f, pointsText.color.a);
 
             for (int i = 0; i < 30 && gm.m_CoinManager.m_Coin == 0; i++)
             {
@@ -31,6 +35,7 @@ public class PickUpTests
             Assert.Equal("1", gm.m_CoinManager.m_CoinText.text);
             Assert.True(gm.m_SFXManager.m_SFXCoinCollect.isPlaying);
             Assert.Null(scene.Find("Coin Copper(Clone)"));
+            Assert.True(pointsText.color.a <= 0f);
         }
     }
 
@@ -55,8 +60,10 @@ public class PickUpTests
         {
             GameManager gm = scene.Game;
             scene.StartRun();
-            scene.PlaceRobo(3, 2.2f, 0f);
+            RoboController robo = scene.PlaceRobo(3, 2.2f, 0f);
+            TextMeshPro pointsText = robo.GetComponent<RoboThreePower>().m_PointsZoneCollider.GetComponent<RoboOilPointsController>().m_PointsText;
             scene.Frames(2);
+            Assert.Equal("+1", pointsText.text);
             Assert.Equal(1, gm.m_OilManager.m_Oil);
             Assert.Equal(1, gm.m_DataManager.m_Oil);
             Assert.Equal("1", gm.m_OilManager.m_OilText.text);
@@ -64,8 +71,9 @@ public class PickUpTests
             scene.Frames(3);
             Assert.NotNull(scene.Find("Oil(Clone)"));
 
-            scene.Run("wait 0.5");
+            scene.Run("wait 1");
             Assert.Null(scene.Find("Oil(Clone)"));
+            Assert.True(pointsText.color.a <= 0f);
             Assert.True(gm.m_SFXManager.m_SFXCoinCollect.isPlaying);
             Assert.Equal(0, gm.m_CoinManager.m_Coin);
         }

@@ -29,6 +29,11 @@ public class SaveTests
                 Assert.Equal(1, again.m_AudioMixerManager.m_SFXVolumeLevel);
                 Assert.True(again.m_SettingManager.m_SFXDots[0].activeSelf);
                 Assert.False(again.m_SettingManager.m_SFXDots[1].activeSelf);
+                float sfx, bgm;
+                Assert.True(again.m_AudioMixerManager.m_MainMixer.GetFloat("SFXVolume", out sfx));
+                Assert.True(again.m_AudioMixerManager.m_MainMixer.GetFloat("BGMVolume", out bgm));
+                Assert.Equal(-10f, sfx);
+                Assert.Equal(0f, bgm);
                 Assert.Equal(Merch.STATUS_LEVEL_1, again.m_MerchManager.m_MerchWorkshopBird.m_Status);
                 Assert.Equal(1, again.m_PowerManager.m_DragonflyPowerLevel);
                 Assert.True(second.ButtonNamed("Buy Bird 1").gameObject.activeSelf);
