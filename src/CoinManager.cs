@@ -191,7 +191,7 @@ public class CoinManager : MonoBehaviour
 	public void ActivateCrit(int a)
 	{
 		m_Crit = true;
-		// Keeps the highest chance granted and never lowers it.
+		// Keeps the highest chance granted until ClearItemEffect.
 		if (m_CritChance < a)
 		{
 			m_CritChance = a;
@@ -205,5 +205,6 @@ public class CoinManager : MonoBehaviour
         m_Opportunist = false;
         m_NPMax = m_NPMaxDefault;
         m_Crit = false;
+        m_CritChance = 0;
 	}
 }

@@ -143,7 +143,7 @@ public class OilManager : MonoBehaviour
     public void ActivateCrit(int a)
     {
         m_Crit = true;
-        // Crit chance only ever rises to the highest value offered.
+        // Crit chance rises to the highest value offered until ClearItemEffect.
         if (m_CritChance < a)
         {
             m_CritChance = a;
@@ -160,5 +160,6 @@ public class OilManager : MonoBehaviour
         m_NPMax = m_NPMaxDefault;
 
         m_Crit = false;
+        m_CritChance = 0;
     }
 }

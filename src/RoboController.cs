@@ -91,7 +91,7 @@ public class RoboController : MonoBehaviour
     private void Walk()
     {
         CheckWalkBorder();
-        this.transform.Translate(m_WalkDir * m_WalkSpeed * Time.deltaTime);
+        this.transform.localPosition += m_WalkDir * m_WalkSpeed * Time.deltaTime;
     }
 
     //Used to check the next frame will exceed the border or not

@@ -65,6 +65,38 @@ public class LevelTests
         }
     }
 
+    [Fact]
+    public void WalkingAndTurningPiecesStayInTheirWalkBox()
+    {
+        using (TestScene scene = new TestScene())
+        {
+            GameObject zone = UnityEngine.Object.Instantiate(scene.Game.m_LevelManager.m_EZPrefab, scene.Game.m_LevelManager.m_RoboZoneContainer);
+            zone.GetComponent<EZController>().Init(50f);
+            TreeController tree = All<TreeController>()[0];
+            tree.m_Walk = true;
+            tree.m_WalkLeftBorder = 3f;
+            tree.m_WalkRightBorder = 5f;
+            tree.m_WalkUpBorder = -16f;
+            tree.m_WalkDownBorder = -18f;
+            tree.m_WalkSpeed = 2f;
+            tree.m_WalkDir = Vector3.right;
+            tree.m_Rotate = true;
+            tree.m_RotSpeed = 90f;
+            RoboController robo = scene.PlaceRobo(2, 0f, -50f);
+            robo.Init(0f, -50f, 1f);
+            robo.m_Rotate = true;
+            robo.m_RotSpeed = 90f;
+            for (int i = 0; i < 240; i++)
+            {
+                scene.Frames(1);
+                Assert.InRange(tree.transform.localPosition.x, 3f, 5f);
+                Assert.InRange(tree.transform.localPosition.y, -18f, -16f);
+                Assert.InRange(robo.transform.localPosition.x, -3f, 3f);
+                Assert.Equal(-50f, robo.transform.localPosition.y, 3);
+            }
+        }
+    }
+
     [Theory]
     [InlineData(100f, "Environment 0(Clone)")]
     [InlineData(101f, "Environment 1(Clone)")]
