@@ -67,7 +67,7 @@ public class TreeController : MonoBehaviour
     {
         // Tests the position after this frame's step and flips the direction before moving, so the
         // piece turns back at a border rather than crossing it. The step is taken on the parent's
-        // axes, as the test reads it, so a rotating piece still keeps to its box.
+        // axes, as CheckWalkBorder reads it, so a rotating piece still keeps to its box.
         CheckWalkBorder();
         transform.localPosition += m_WalkDir * m_WalkSpeed * Time.deltaTime;
     }
