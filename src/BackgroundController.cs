@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// A background piece placed at a track distance. During a run (state 5) it destroys itself once
+/// A background piece placed at a track distance. During a run (GAME_ON) it destroys itself once
 /// the player is more than m_DestroyDistance past it.
 /// </summary>
 public class BackgroundController : MonoBehaviour
@@ -18,7 +18,7 @@ public class BackgroundController : MonoBehaviour
 
     private void Update()
     {
-        if (GameManager.instance.m_GameState != 5)
+        if (GameManager.instance.m_GameState != GameManager.GAME_ON)
             return;
 
         SelfDestroy();

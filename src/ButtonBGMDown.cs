@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Settings button (state 2) that lowers BGM by one level on release inside.
+/// Settings button (GAME_SETTINGS_PAGE) that lowers BGM by one level on release inside.
 /// </summary>
 public class ButtonBGMDown : Button
 {
@@ -22,7 +22,7 @@ public class ButtonBGMDown : Button
 
     private void LateUpdate()
     {
-        if (m_GameManager.m_GameState != 2)
+        if (m_GameManager.m_GameState != GameManager.GAME_SETTINGS_PAGE)
             return;
 
         CheckFinger();

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Settings button (state 2) that raises BGM by one level on release inside.
+/// Settings button (GAME_SETTINGS_PAGE) that raises BGM by one level on release inside.
 /// </summary>
 public class ButtonBGMUp : Button
 {
@@ -22,7 +22,7 @@ public class ButtonBGMUp : Button
 
     private void LateUpdate()
     {
-        if (m_GameManager.m_GameState != 2)
+        if (m_GameManager.m_GameState != GameManager.GAME_SETTINGS_PAGE)
             return;
 
         CheckFinger();

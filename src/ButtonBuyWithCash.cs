@@ -26,7 +26,7 @@ public class ButtonBuyWithCash : Button
 
     private void LateUpdate()
     {
-        if (m_GameManager.m_GameState != 1)
+        if (m_GameManager.m_GameState != GameManager.GAME_STORE_PAGE)
             return;
 
         CheckFinger();

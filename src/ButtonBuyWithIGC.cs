@@ -27,7 +27,7 @@ public class ButtonBuyWithIGC : Button
 
     private void LateUpdate()
     {
-        if (m_GameManager.m_GameState != 1)
+        if (m_GameManager.m_GameState != GameManager.GAME_STORE_PAGE)
             return;
 
         CheckFinger();

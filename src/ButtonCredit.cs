@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Settings-page button (state 2) that opens the credit page on release inside.
+/// Settings-page button (GAME_SETTINGS_PAGE) that opens the credit page on release inside.
 /// </summary>
 public class ButtonCredit : Button
 {
@@ -21,7 +21,7 @@ public class ButtonCredit : Button
 
     private void LateUpdate()
     {
-        if (m_GameManager.m_GameState != 2)
+        if (m_GameManager.m_GameState != GameManager.GAME_SETTINGS_PAGE)
             return;
 
         CheckFinger();
@@ -52,9 +52,9 @@ public class ButtonCredit : Button
                         m_NavigationManager.OpenCreditPage();
                         // Shows the settings button again so the player can leave the credit page.
                         m_SettingsButton.SetActive(true);
-                        // Moving to state 3 stops the state-2 settings buttons, including this
-                        // one, from reacting on the credit page.
-                        GameManager.instance.m_GameState = 3;
+                        // Moving to GAME_CREDIT_PAGE stops the GAME_SETTINGS_PAGE buttons, including
+                        // this one, from reacting on the credit page.
+                        GameManager.instance.m_GameState = GameManager.GAME_CREDIT_PAGE;
                         EatInput();
                     }
                     else

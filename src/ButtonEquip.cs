@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Wardrobe button in state 1 that equips m_MerchName through StoreManager on release inside.
+/// Wardrobe button in GAME_STORE_PAGE that equips m_MerchName through StoreManager on release
+/// inside.
 /// </summary>
 public class ButtonEquip : Button
 {
@@ -21,7 +22,7 @@ public class ButtonEquip : Button
 
     private void LateUpdate()
     {
-        if (m_GameManager.m_GameState != 1)
+        if (m_GameManager.m_GameState != GameManager.GAME_STORE_PAGE)
             return;
 
         CheckFinger();

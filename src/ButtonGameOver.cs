@@ -15,7 +15,7 @@ public class ButtonGameOver : Button
 
     private void LateUpdate()
     {
-        if (m_GameManager.m_GameState != 7)
+        if (m_GameManager.m_GameState != GameManager.GAME_OVER_ANIMATION)
             return;
 
         // Adds the rig's current Y to the touch point, so the hit test moves with the player's

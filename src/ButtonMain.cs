@@ -24,7 +24,7 @@ public class ButtonMain : Button
 
     private void LateUpdate()
     {
-        if (m_GameManager.m_GameState == 10 || m_GameManager.m_GameState == -1)
+        if (m_GameManager.m_GameState == GameManager.GAME_STORE_PROMPT || m_GameManager.m_GameState == GameManager.GAME_SPLASH_SCREEN)
             return;
 
         CheckFinger();
@@ -60,8 +60,8 @@ public class ButtonMain : Button
                         // Deactivating this object stops its LateUpdate, so it cannot fire again
                         // until something reactivates it.
                         gameObject.SetActive(false);
-                        // State 0 is the one ButtonStart listens in.
-                        GameManager.instance.m_GameState = 0;
+                        // GAME_MAIN_PAGE is the one ButtonStart listens in.
+                        GameManager.instance.m_GameState = GameManager.GAME_MAIN_PAGE;
                         EatInput();
                     }
                     else

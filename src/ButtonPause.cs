@@ -15,8 +15,8 @@ public class ButtonPause : Button
 
     void LateUpdate()
     {
-        // Acts only in game state 5; in any other state m_Mode keeps its last value.
-        if(m_GameManager.m_GameState!=5)
+        // Acts only in GAME_ON; in any other state m_Mode keeps its last value.
+        if(m_GameManager.m_GameState!=GameManager.GAME_ON)
         {
             return;
         }

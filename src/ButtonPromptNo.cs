@@ -17,8 +17,8 @@ public class ButtonPromptNo : Button
 
     void LateUpdate()
     {
-        // Acts only in game state 10; in any other state m_Mode keeps its last value.
-        if(m_GameManager.m_GameState!=10)
+        // Acts only in GAME_STORE_PROMPT; in any other state m_Mode keeps its last value.
+        if(m_GameManager.m_GameState!=GameManager.GAME_STORE_PROMPT)
         {
             return;
         }

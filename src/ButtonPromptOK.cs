@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// Only reacts in game state 10. A press must start and end inside CheckRect before
+/// Only reacts in GAME_STORE_PROMPT. A press must start and end inside CheckRect before
 /// StoreManager.ClickPromptOK runs.
 /// </summary>
 public class ButtonPromptOK : Button
@@ -22,7 +22,7 @@ public class ButtonPromptOK : Button
 
 	void LateUpdate()
 	{
-		if (m_GameManager.m_GameState != 10) { return; }
+		if (m_GameManager.m_GameState != GameManager.GAME_STORE_PROMPT) { return; }
 
 		CheckFinger();
 	}

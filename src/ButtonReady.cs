@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Ready-screen button (state 9) that fires on release. A press inside shows the hold image; a
-/// release inside starts the start animation; a release outside only cancels.
+/// Ready-screen button (GAME_OVER_READY) that fires on release. A press inside shows the hold
+/// image; a release inside starts the start animation; a release outside only cancels.
 /// </summary>
 public class ButtonReady : Button
 {
@@ -19,7 +19,7 @@ public class ButtonReady : Button
 
     private void LateUpdate()
     {
-        if (m_GameManager.m_GameState != 9)
+        if (m_GameManager.m_GameState != GameManager.GAME_OVER_READY)
             return;
 
         CheckFinger();

@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// Only reacts in game state 6. A press that starts and ends inside CheckRect calls
+/// Only reacts in GAME_PAUSE. A press that starts and ends inside CheckRect calls
 /// GameManager.Resume.
 /// </summary>
 public class ButtonResume : Button
@@ -20,7 +20,7 @@ public class ButtonResume : Button
 
 	void LateUpdate()
 	{
-		if (m_GameManager.m_GameState != 6) { return; }
+		if (m_GameManager.m_GameState != GameManager.GAME_PAUSE) { return; }
 
 		// Refreshed from the player rig's height every frame before CheckFinger, so this frame's
 		// check sees the current value.

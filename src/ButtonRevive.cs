@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// Only reacts in game state 7. It buys a revive with coins.
+/// Only reacts in GAME_OVER_ANIMATION. It buys a revive with coins.
 /// </summary>
 public class ButtonRevive : Button
 {
@@ -21,7 +21,7 @@ public class ButtonRevive : Button
 
 	void LateUpdate()
 	{
-		if (m_GameManager.m_GameState != 7) { return; }
+		if (m_GameManager.m_GameState != GameManager.GAME_OVER_ANIMATION) { return; }
 
 		// Refreshed from the player rig's height every frame before CheckFinger runs.
 		m_OffsetY = m_GameManager.m_PlayerController.m_Rig.position.y;

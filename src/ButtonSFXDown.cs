@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// Only reacts in game state 2, which ButtonSettings sets after opening the settings page.
+/// Only reacts in GAME_SETTINGS_PAGE, which ButtonSettings sets after opening the settings page.
 /// </summary>
 public class ButtonSFXDown : Button
 {
@@ -23,7 +23,7 @@ public class ButtonSFXDown : Button
 
 	void LateUpdate()
 	{
-		if (m_GameManager.m_GameState != 2) { return; }
+		if (m_GameManager.m_GameState != GameManager.GAME_SETTINGS_PAGE) { return; }
 
 		CheckFinger();
 	}

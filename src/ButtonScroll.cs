@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Drag-to-scroll list in state 1. It follows the finger while held, coasts after release, then
-/// springs back into the range from m_AnchorYRangeMin to m_AnchorYRangeMax.
+/// Drag-to-scroll list in GAME_STORE_PAGE. It follows the finger while held, coasts after release,
+/// then springs back into the range from m_AnchorYRangeMin to m_AnchorYRangeMax.
 /// </summary>
 public class ButtonScroll : Button
 {
@@ -50,7 +50,7 @@ public class ButtonScroll : Button
 
     private void LateUpdate()
     {
-        if (m_GameManager.m_GameState != 1)
+        if (m_GameManager.m_GameState != GameManager.GAME_STORE_PAGE)
             return;
 
         // Runs first, so a press or release this frame changes the mode before the movement below.

@@ -23,7 +23,7 @@ public class ButtonSettings : Button
 
 	void LateUpdate()
 	{
-		if (m_GameManager.m_GameState == 10 || m_GameManager.m_GameState == -1) { return; }
+		if (m_GameManager.m_GameState == GameManager.GAME_STORE_PROMPT || m_GameManager.m_GameState == GameManager.GAME_SPLASH_SCREEN) { return; }
 
 		CheckFinger();
 	}
@@ -51,10 +51,10 @@ public class ButtonSettings : Button
 						m_NavigationManager.OpenSettingsPage();
 						m_MainButton.SetActive(true);
 						m_ShopButton.SetActive(true);
-						// Hiding itself stops its own LateUpdate. State 2 is the one the SFX up
+						// Hiding itself stops its own LateUpdate. GAME_SETTINGS_PAGE is the one the SFX up
 						// and down buttons listen for, so it must be set here.
 						gameObject.SetActive(false);
-						GameManager.instance.m_GameState = 2;
+						GameManager.instance.m_GameState = GameManager.GAME_SETTINGS_PAGE;
 						EatInput();
 					}
 					else

@@ -23,7 +23,7 @@ public class ButtonShop : Button
 
 	void LateUpdate()
 	{
-		if (m_GameManager.m_GameState == 10 || m_GameManager.m_GameState == -1) { return; }
+		if (m_GameManager.m_GameState == GameManager.GAME_STORE_PROMPT || m_GameManager.m_GameState == GameManager.GAME_SPLASH_SCREEN) { return; }
 
 		CheckFinger();
 	}
@@ -51,10 +51,10 @@ public class ButtonShop : Button
 						m_NavigationManager.OpenWorkshopPage();
 						m_SettingsButton.SetActive(true);
 						m_MainButton.SetActive(true);
-						// Hiding itself stops its own LateUpdate. State 1 is the one the unequip
+						// Hiding itself stops its own LateUpdate. GAME_STORE_PAGE is the one the unequip
 						// and workshop buttons listen for, so it must be set here.
 						gameObject.SetActive(false);
-						GameManager.instance.m_GameState = 1;
+						GameManager.instance.m_GameState = GameManager.GAME_STORE_PAGE;
 						EatInput();
 					}
 					else

@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// Shares game state 7 with ButtonRevive. Releasing inside CheckRect calls
+/// Shares GAME_OVER_ANIMATION with ButtonRevive. Releasing inside CheckRect calls
 /// ReviveManager.SkipRevive.
 /// </summary>
 public class ButtonSkipRevive : Button
@@ -22,7 +22,7 @@ public class ButtonSkipRevive : Button
 
 	void LateUpdate()
 	{
-		if (m_GameManager.m_GameState != 7) { return; }
+		if (m_GameManager.m_GameState != GameManager.GAME_OVER_ANIMATION) { return; }
 
 		// Refreshed from the player rig's height every frame before CheckFinger runs.
 		m_OffsetY = m_GameManager.m_PlayerController.m_Rig.position.y;

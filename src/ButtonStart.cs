@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Main-page button (state 0) that acts on press, not release. It starts the start animation
+/// Main-page button (GAME_MAIN_PAGE) that acts on press, not release. It starts the start animation
 /// immediately.
 /// </summary>
 public class ButtonStart : Button
@@ -17,7 +17,7 @@ public class ButtonStart : Button
 
     private void LateUpdate()
     {
-        if (m_GameManager.m_GameState != 0)
+        if (m_GameManager.m_GameState != GameManager.GAME_MAIN_PAGE)
             return;
 
         CheckFinger();

@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// Only reacts in game state 4. It buys a start dash with coins.
+/// Only reacts in GAME_START_ANIMATION. It buys a start dash with coins.
 /// </summary>
 public class ButtonStartDash : Button
 {
@@ -21,7 +21,7 @@ public class ButtonStartDash : Button
 
 	void LateUpdate()
 	{
-		if (m_GameManager.m_GameState != 4) { return; }
+		if (m_GameManager.m_GameState != GameManager.GAME_START_ANIMATION) { return; }
 
 		CheckFinger();
 	}

@@ -3,7 +3,7 @@ using UnityEngine.UI;
 
 /// <summary>
 /// Press and release tracking with no action attached. A matching release only hides the hold
-/// image. It listens in state 7.
+/// image. It listens in GAME_OVER_ANIMATION.
 /// </summary>
 public class ButtonTemplate : Button
 {
@@ -20,7 +20,7 @@ public class ButtonTemplate : Button
 
 	void LateUpdate()
 	{
-		if (m_GameManager.m_GameState != 7) { return; }
+		if (m_GameManager.m_GameState != GameManager.GAME_OVER_ANIMATION) { return; }
 
 		CheckFinger();
 	}

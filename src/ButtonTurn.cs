@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Run control (state 5). Every press inside the rect turns the player at once; it has no hold or
+/// Run control (GAME_ON). Every press inside the rect turns the player at once; it has no hold or
 /// release handling.
 /// </summary>
 public class ButtonTurn : Button
@@ -19,7 +19,7 @@ public class ButtonTurn : Button
 
     private void LateUpdate()
     {
-        if (m_GameManager.m_GameState != 5)
+        if (m_GameManager.m_GameState != GameManager.GAME_ON)
             return;
 
         CheckFinger();

@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// Only reacts in game state 1, which ButtonShop sets.
+/// Only reacts in GAME_STORE_PAGE, which ButtonShop sets.
 /// </summary>
 public class ButtonUnequip : Button
 {
@@ -22,7 +22,7 @@ public class ButtonUnequip : Button
 
 	void LateUpdate()
 	{
-		if (m_GameManager.m_GameState != 1) { return; }
+		if (m_GameManager.m_GameState != GameManager.GAME_STORE_PAGE) { return; }
 
 		CheckFinger();
 	}

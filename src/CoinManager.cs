@@ -63,7 +63,7 @@ public class CoinManager : MonoBehaviour
 
     void Update()
     {
-		if (GameManager.instance.m_GameState != 5) { return; }
+		if (GameManager.instance.m_GameState != GameManager.GAME_ON) { return; }
 
 		ReduceComboTimer();
     }

@@ -56,8 +56,8 @@ public class OilManager : MonoBehaviour
     
     void Update()
     {
-        // Combo only decays in game state 5, so pausing or menus freeze it.
-        if (GameManager.instance.m_GameState != 5) return;
+        // Combo only decays in GAME_ON, so pausing or menus freeze it.
+        if (GameManager.instance.m_GameState != GameManager.GAME_ON) return;
         
         ReduceComboTimer();
     }

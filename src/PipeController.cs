@@ -4,9 +4,9 @@ public class PipeController : MonoBehaviour
 {
     private void OnTriggerEnter2D(Collider2D other)
     {
-        if (GameManager.instance.m_GameState != 5) return;
+        if (GameManager.instance.m_GameState != GameManager.GAME_ON) return;
         // Only the player's collider named "Hit Collider" counts; other colliders and states other
-        // than 5 are ignored.
+        // than GAME_ON are ignored.
         if (other.name != "Hit Collider") return;
 
         GameManager.instance.OnToOverAnimation();

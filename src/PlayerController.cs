@@ -117,8 +117,8 @@ public class PlayerController : MonoBehaviour
 
     void Update()
     {
-        // Movement and speed-up run only in game state 5.
-        if (GameManager.instance.m_GameState != 5) return;
+        // Movement and speed-up run only in GAME_ON.
+        if (GameManager.instance.m_GameState != GameManager.GAME_ON) return;
 
         SpeedUp();
         Move();

@@ -43,7 +43,7 @@ public class PowerController : MonoBehaviour
 
     void OnTriggerEnter2D(Collider2D other)
     {
-        if (GameManager.instance.m_GameState != 5) return;
+        if (GameManager.instance.m_GameState != GameManager.GAME_ON) return;
         if (other.name != "Hit Collider") return;
 
         Eaten();
@@ -69,7 +69,7 @@ public class PowerController : MonoBehaviour
             ImageMove();
             ShadowChange();
         }
-        else if (GameManager.instance.m_GameState == 5)
+        else if (GameManager.instance.m_GameState == GameManager.GAME_ON)
         {
             CountDown();
         }  
