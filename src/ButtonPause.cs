@@ -31,11 +31,11 @@ public class ButtonPause : Button
     {
         switch(m_InputManager.m_State)
         {
-            case 1:
+            case InputManager.IS_HOLD:
             {
                 if(CheckRect(m_InputManager.m_Finger))
                 {
-                    m_Mode = 1;
+                    m_Mode = Button.MODE_HOLD;
                     m_HoldImage.SetActive(true);
 
                     EatInput();
@@ -43,14 +43,14 @@ public class ButtonPause : Button
             }
             break;
 
-            case 2:
+            case InputManager.IS_RELEASE:
             {
                 // A release counts only if the press started on this button.
-                if(m_Mode==1)
+                if(m_Mode==Button.MODE_HOLD)
                 {
                     if(CheckRect(m_InputManager.m_Finger))
                     {                        
-                        m_Mode = 0;
+                        m_Mode = Button.MODE_IDLE;
                         m_HoldImage.SetActive(false);
 
                         // Pause runs only when the finger is released over the button.
@@ -61,7 +61,7 @@ public class ButtonPause : Button
                     else
                     {
                         // Released off the button: the press is cancelled without pausing.
-                        m_Mode = 0;
+                        m_Mode = Button.MODE_IDLE;
                         m_HoldImage.SetActive(false);
 
                         EatInput();
@@ -70,7 +70,7 @@ public class ButtonPause : Button
             }
             break;
 
-            case 0:
+            case InputManager.IS_NORMAL:
             {
                 
             }

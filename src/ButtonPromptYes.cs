@@ -31,37 +31,37 @@ public class ButtonPromptYes : Button
 	{
 		switch (m_InputManager.m_State)
 		{
-			case 1: // Just started
+			case InputManager.IS_HOLD:
 				if (CheckRect(m_InputManager.m_Finger))
 				{
-					m_Mode = 1;
+					m_Mode = Button.MODE_HOLD;
 					m_HoldImage.SetActive(true);
 					EatInput();
 				}
 				break;
 
-			case 2: // Ended
+			case InputManager.IS_RELEASE:
 				// A release counts only if the press began on this button; releasing outside just
 				// hides the hold image.
-				if (m_Mode == 1)
+				if (m_Mode == Button.MODE_HOLD)
 				{
 					if (CheckRect(m_InputManager.m_Finger))
 					{
-						m_Mode = 0;
+						m_Mode = Button.MODE_IDLE;
 						m_HoldImage.SetActive(false);
 						m_StoreManager.ClickPromptYes();
 						EatInput();
 					}
 					else
 					{
-						m_Mode = 0;
+						m_Mode = Button.MODE_IDLE;
 						m_HoldImage.SetActive(false);
 						EatInput();
 					}
 				}
 				break;
 
-			case 0: // Idle
+			case InputManager.IS_NORMAL:
 				break;
 
 			default:

@@ -33,35 +33,35 @@ public class ButtonResume : Button
 	{
 		switch (m_InputManager.m_State)
 		{
-			case 1: // Just started
+			case InputManager.IS_HOLD:
 				if (CheckRect(m_InputManager.m_Finger))
 				{
-					m_Mode = 1;
+					m_Mode = Button.MODE_HOLD;
 					m_HoldImage.SetActive(true);
 					EatInput();
 				}
 				break;
 
-			case 2: // Ended
-				if (m_Mode == 1)
+			case InputManager.IS_RELEASE:
+				if (m_Mode == Button.MODE_HOLD)
 				{
 					if (CheckRect(m_InputManager.m_Finger))
 					{
-						m_Mode = 0;
+						m_Mode = Button.MODE_IDLE;
 						m_HoldImage.SetActive(false);
 						m_GameManager.Resume();
 						EatInput();
 					}
 					else
 					{
-						m_Mode = 0;
+						m_Mode = Button.MODE_IDLE;
 						m_HoldImage.SetActive(false);
 						EatInput();
 					}
 				}
 				break;
 
-			case 0: // Idle
+			case InputManager.IS_NORMAL:
 				break;
 
 			default:

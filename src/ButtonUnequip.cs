@@ -31,21 +31,21 @@ public class ButtonUnequip : Button
 	{
 		switch (m_InputManager.m_State)
 		{
-			case 1: // Just started
+			case InputManager.IS_HOLD:
 				if (CheckRect(m_InputManager.m_Finger))
 				{
-					m_Mode = 1;
+					m_Mode = Button.MODE_HOLD;
 					m_HoldImage.SetActive(true);
 					EatInput();
 				}
 				break;
 
-			case 2: // Ended
-				if (m_Mode == 1)
+			case InputManager.IS_RELEASE:
+				if (m_Mode == Button.MODE_HOLD)
 				{
 					if (CheckRect(m_InputManager.m_Finger))
 					{
-						m_Mode = 0;
+						m_Mode = Button.MODE_IDLE;
 						m_HoldImage.SetActive(false);
 						// m_MerchName is set per button and passed unchanged, so each unequip
 						// button must name its own merch.
@@ -54,14 +54,14 @@ public class ButtonUnequip : Button
 					}
 					else
 					{
-						m_Mode = 0;
+						m_Mode = Button.MODE_IDLE;
 						m_HoldImage.SetActive(false);
 						EatInput();
 					}
 				}
 				break;
 
-			case 0: // Idle
+			case InputManager.IS_NORMAL:
 				break;
 
 			default:
