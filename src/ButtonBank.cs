@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Opens the bank tab on release in GAME_STORE_PAGE. It stays inactive while m_Tab is 2.
+/// Opens the bank tab on release in GAME_STORE_PAGE. It stays inactive while m_Tab is TAB_BANK.
 /// </summary>
 public class ButtonBank : Button
 {
@@ -20,7 +20,7 @@ public class ButtonBank : Button
 
     private void LateUpdate()
     {
-        if (m_GameManager.m_GameState != GameManager.GAME_STORE_PAGE || m_NavigationManager.m_Tab == 2)
+        if (m_GameManager.m_GameState != GameManager.GAME_STORE_PAGE || m_NavigationManager.m_Tab == NavigationManager.TAB_BANK)
             return;
 
         CheckFinger();

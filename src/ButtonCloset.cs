@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Opens the closet tab on release in GAME_STORE_PAGE. It stays inactive while m_Tab is 3.
+/// Opens the closet tab on release in GAME_STORE_PAGE. It stays inactive while m_Tab is
+/// TAB_CLOSET.
 /// </summary>
 public class ButtonCloset : Button
 {
@@ -20,7 +21,7 @@ public class ButtonCloset : Button
 
     private void LateUpdate()
     {
-        if (m_GameManager.m_GameState != GameManager.GAME_STORE_PAGE || m_NavigationManager.m_Tab == 3)
+        if (m_GameManager.m_GameState != GameManager.GAME_STORE_PAGE || m_NavigationManager.m_Tab == NavigationManager.TAB_CLOSET)
             return;
 
         CheckFinger();

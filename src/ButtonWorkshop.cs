@@ -21,8 +21,8 @@ public class ButtonWorkshop : Button
 
 	void LateUpdate()
 	{
-		// Skipped outside GAME_STORE_PAGE and while m_Tab is 1.
-		if (m_GameManager.m_GameState != GameManager.GAME_STORE_PAGE || m_NavigationManager.m_Tab == 1) { return; }
+		// Skipped outside GAME_STORE_PAGE and while m_Tab is TAB_WORKSHOP.
+		if (m_GameManager.m_GameState != GameManager.GAME_STORE_PAGE || m_NavigationManager.m_Tab == NavigationManager.TAB_WORKSHOP) { return; }
 
 		CheckFinger();
 	}

@@ -45,9 +45,9 @@ public class CoinController : MonoBehaviour
 			Vector3 tmpDir = diff.normalized;
         	m_Dir = tmpDir;
         	float speed;
-			// Power mode 3 scales speed, e.g. m_Speed 5 with multiplier 2 moves 10 units per
+			// The dragonfly power scales speed, e.g. m_Speed 5 with multiplier 2 moves 10 units per
 			// second.
-			if (m_PowerManager.m_PowerMode == 3)
+			if (m_PowerManager.m_PowerMode == PowerManager.POWER_DRAGONFLY)
 			{
 				speed = m_PowerManager.m_DragonflySpeedMultiplier * m_Speed;
 			}

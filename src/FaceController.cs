@@ -22,7 +22,7 @@ public class FaceController : MonoBehaviour
         PlayerController playerController = GameManager.instance.m_PlayerController;
         playerController.m_BoxAnimator.gameObject.SetActive(false);
 
-        GameManager.instance.m_NavigationManager.SetGameOverImage(1000);
+        GameManager.instance.m_NavigationManager.SetGameOverImage(NavigationManager.TYPE_MANHOLE);
     }
 
     public void Init(float x, float y, float scale)

@@ -19,6 +19,6 @@ public class ManholeController : MonoBehaviour
         PlayerController playerController = GameManager.instance.m_PlayerController;
         playerController.m_BoxAnimator.gameObject.SetActive(false);
 
-        GameManager.instance.m_NavigationManager.SetGameOverImage(1000);
+        GameManager.instance.m_NavigationManager.SetGameOverImage(NavigationManager.TYPE_MANHOLE);
     }
 }

@@ -77,9 +77,9 @@ public class MerchManager : MonoBehaviour
     {
         foreach (MerchCloset m in m_MerchClosetList)
         {
-            // Only closet items with status 102 (equipped) are unequipped; the change is not
+            // Only closet items with STATUS_OWNED_EQUIPPED are unequipped; the change is not
             // synced or saved here.
-            if (m.m_Status == 102)
+            if (m.m_Status == Merch.STATUS_OWNED_EQUIPPED)
             {
                 m.Unequip();
             }
@@ -109,8 +109,8 @@ public class MerchManager : MonoBehaviour
         foreach (MerchCloset m in m_MerchClosetList)
         {
             m.ApplyStatusToButton();
-            // If several closet items are at 102, the last one in the list sets the costume.
-            if (m.m_Status == 102)
+            // If several closet items are equipped, the last one in the list sets the costume.
+            if (m.m_Status == Merch.STATUS_OWNED_EQUIPPED)
             {
                 GameManager.instance.m_PlayerController.m_CostumeID = m.m_CostumeID;
             }

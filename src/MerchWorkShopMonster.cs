@@ -12,20 +12,20 @@ public class MerchWorkshopMonster : MerchWorkshop
     public override void SetPowerLevel()
     {
         PowerManager pm = GameManager.instance.m_PowerManager;
-        // Status codes 201-204 map in order to siren levels 0-3; any other value leaves the
-        // current level unchanged and only logs.
+        // STATUS_LEVEL_0 to STATUS_LEVEL_3 map in order to siren levels 0-3; any other value
+        // leaves the current level unchanged and only logs.
         switch (m_Status)
         {
-            case 201:
+            case STATUS_LEVEL_0:
                 pm.m_SirenPowerLevel = 0;
                 break;
-            case 202:
+            case STATUS_LEVEL_1:
                 pm.m_SirenPowerLevel = 1;
                 break;
-            case 203:
+            case STATUS_LEVEL_2:
                 pm.m_SirenPowerLevel = 2;
                 break;
-            case 204:
+            case STATUS_LEVEL_3:
                 pm.m_SirenPowerLevel = 3;
                 break;
             default:

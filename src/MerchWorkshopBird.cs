@@ -12,8 +12,8 @@ public class MerchWorkshopBird : MerchWorkshop
     }
 
     /// <summary>
-    /// Codes 201 to 204 map to dragonfly power levels 0 to 3. Any other status leaves the power
-    /// level unchanged.
+    /// STATUS_LEVEL_0 to STATUS_LEVEL_3 map to dragonfly power levels 0 to 3. Any other status
+    /// leaves the power level unchanged.
     /// </summary>
     public override void SetPowerLevel()
     {

@@ -12,20 +12,20 @@ public class MerchWorkshopVacuum : MerchWorkshop
     public override void SetPowerLevel()
     {
         PowerManager pm = GameManager.instance.m_PowerManager;
-        // Status codes 201-204 map in order to vacuum levels 0-3; any other value leaves the
-        // current level unchanged and only logs.
+        // STATUS_LEVEL_0 to STATUS_LEVEL_3 map in order to vacuum levels 0-3; any other value
+        // leaves the current level unchanged and only logs.
         switch (m_Status)
         {
-            case 201:
+            case STATUS_LEVEL_0:
                 pm.m_VacuumPowerLevel = 0;
                 break;
-            case 202:
+            case STATUS_LEVEL_1:
                 pm.m_VacuumPowerLevel = 1;
                 break;
-            case 203:
+            case STATUS_LEVEL_2:
                 pm.m_VacuumPowerLevel = 2;
                 break;
-            case 204:
+            case STATUS_LEVEL_3:
                 pm.m_VacuumPowerLevel = 3;
                 break;
             default:

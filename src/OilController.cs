@@ -43,9 +43,9 @@ public class OilController : MonoBehaviour
         Vector3 dir = delta.normalized;
         m_Dir = dir;
         float spd;
-        // Power mode 3 (the mode that also uses the dragonfly multiplier elsewhere) speeds oil up
-        // so it keeps up with the faster player.
-        if (m_PowerManager.m_PowerMode == 3)
+        // The dragonfly power speeds oil up by its multiplier so it keeps up with the faster
+        // player.
+        if (m_PowerManager.m_PowerMode == PowerManager.POWER_DRAGONFLY)
         {
             spd = m_PowerManager.m_DragonflySpeedMultiplier * m_Speed;
         } else {            

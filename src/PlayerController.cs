@@ -128,13 +128,13 @@ public class PlayerController : MonoBehaviour
 
     void Move()
     {
-        // Dash takes priority over powers; during dash and power mode 3 the ball does not move
-        // sideways.
+        // Dash takes priority over powers; during dash and the dragonfly power the ball does not
+        // move sideways.
         if (m_StartDashManager.m_DashMode)
         {
             m_Rig.Translate(m_StartDashManager.m_DashSpeed * m_VertDir * Time.deltaTime);
         }
-        else if (m_PowerManager.m_PowerMode == 3)
+        else if (m_PowerManager.m_PowerMode == PowerManager.POWER_DRAGONFLY)
         {
             m_Rig.Translate(m_PowerManager.m_DragonflySpeedMultiplier * m_VertSpeed * m_VertDir *
                         m_VertSpeedMultiplier * (1 + m_SpeedBuff) * Time.deltaTime);
@@ -298,9 +298,9 @@ public class PlayerController : MonoBehaviour
         SpriteRenderer boxSpriteReference = m_BoxAnimator.GetComponent<SpriteRenderer>();
         // Lower on screen draws on top: y -2 with offset 0 gives order 200.
         boxSpriteReference.sortingOrder = Mathf.RoundToInt(- m_Ball.position.y * 100 + m_OrderOffset);
-        if (m_PowerManager.m_PowerMode == 3 || m_StartDashManager.m_DashMode)
+        if (m_PowerManager.m_PowerMode == PowerManager.POWER_DRAGONFLY || m_StartDashManager.m_DashMode)
         {
-            // During power mode 3 or dash the box is forced back to order 0.
+            // During the dragonfly power or dash the box is forced back to order 0.
             boxSpriteReference.sortingOrder = 0;
         }
     }

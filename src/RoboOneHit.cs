@@ -27,6 +27,6 @@ public class RoboOneHit : MonoBehaviour
         animator.Play("Hit");
         PlayerController player = GameManager.instance.m_PlayerController;
         player.m_BoxAnimator.gameObject.SetActive(false);
-        GameManager.instance.m_NavigationManager.SetGameOverImage(100);
+        GameManager.instance.m_NavigationManager.SetGameOverImage(NavigationManager.TYPE_ROBO_ONE);
     }
 }

@@ -38,6 +38,6 @@ public class RoboOneHitSpecial : MonoBehaviour
         PlayerController player = GameManager.instance.m_PlayerController;
         player.m_BoxAnimator.gameObject.SetActive(false);
 
-        GameManager.instance.m_NavigationManager.SetGameOverImage(101);
+        GameManager.instance.m_NavigationManager.SetGameOverImage(NavigationManager.TYPE_ROBO_ONE_SPECIAL);
     }
 }

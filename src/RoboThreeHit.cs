@@ -26,6 +26,6 @@ public class RoboThreeHit : MonoBehaviour
         animator.Play("Hit");
         PlayerController player = GameManager.instance.m_PlayerController;
         player.m_BoxAnimator.gameObject.SetActive(false);
-        GameManager.instance.m_NavigationManager.SetGameOverImage(300);
+        GameManager.instance.m_NavigationManager.SetGameOverImage(NavigationManager.TYPE_ROBO_THREE);
     }
 }

@@ -25,6 +25,6 @@ public class RoboTwoHit : MonoBehaviour
         animator.Play("Hit");
         PlayerController player = GameManager.instance.m_PlayerController;
         player.m_BoxAnimator.gameObject.SetActive(false);
-        GameManager.instance.m_NavigationManager.SetGameOverImage(200);
+        GameManager.instance.m_NavigationManager.SetGameOverImage(NavigationManager.TYPE_ROBO_TWO);
     }
 }
