@@ -50,18 +50,16 @@ public class Button : MonoBehaviour
         float xx = (vFinger.x - w / 2) / 100;
         float yy = (vFinger.y - h / 2) / 100;
 
-        Vector2 nG = new Vector2( xx, yy );
-
-        return nG;
+        return new Vector2( xx, yy );
     }
 
 
     protected bool CheckRect(Vector2 vFinger)
     {
-        Vector2 nG = FingerToScreenPosition(vFinger);
+        Vector2 point = FingerToScreenPosition(vFinger);
         // Shifts the touch point, for example by the rig height in ButtonGameOver.
-        nG += new Vector2(m_OffsetX, m_OffsetY);
-        return m_Rect.Contains(nG);
+        point += new Vector2(m_OffsetX, m_OffsetY);
+        return m_Rect.Contains(point);
     }
 
     /// <summary>

@@ -42,8 +42,7 @@ public class CoinController : MonoBehaviour
         }
 		else
 		{
-			Vector3 tmpDir = diff.normalized;
-        	m_Dir = tmpDir;
+        	m_Dir = diff.normalized;
         	float speed;
 			// The dragonfly power scales speed, e.g. m_Speed 5 with multiplier 2 moves 10 units per
 			// second.
@@ -55,7 +54,7 @@ public class CoinController : MonoBehaviour
 			{
 				speed = m_Speed;
 			}
-        	transform.Translate(tmpDir * speed * Time.deltaTime, Space.World);
+        	transform.Translate(m_Dir * speed * Time.deltaTime, Space.World);
 		}
 	}
 }

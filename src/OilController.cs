@@ -40,8 +40,7 @@ public class OilController : MonoBehaviour
             return;
         }
 
-        Vector3 dir = delta.normalized;
-        m_Dir = dir;
+        m_Dir = delta.normalized;
         float spd;
         // The dragonfly power speeds oil up by its multiplier so it keeps up with the faster
         // player.
@@ -51,6 +50,6 @@ public class OilController : MonoBehaviour
         } else {            
             spd = m_Speed;
         }
-        transform.Translate(dir * spd * Time.deltaTime, Space.World);
+        transform.Translate(m_Dir * spd * Time.deltaTime, Space.World);
     }
 }

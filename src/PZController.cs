@@ -35,20 +35,19 @@ public class PZController : MonoBehaviour
     private void GeneratePowerZone()
     {
         //position id adjusting in Init()
-        GameObject tempPowerObject = Instantiate(m_PowerPrefab, transform);
-        PowerController tempPower = tempPowerObject.GetComponent<PowerController>();
-        tempPower.Init(m_PosX, m_PosY);
-        PZController.m_PowerPickup = tempPowerObject;
+        GameObject powerObject = Instantiate(m_PowerPrefab, transform);
+        powerObject.GetComponent<PowerController>().Init(m_PosX, m_PosY);
+        PZController.m_PowerPickup = powerObject;
     }
     private void GetPower()
     {
-        int temp = Random.Range(0, 100);
+        int roll = Random.Range(0, 100);
 
-        if (temp <= 40)
+        if (roll <= 40)
         {
             m_PowerPrefab = m_PowerSiren;
         }
-        else if (temp <= 80)
+        else if (roll <= 80)
         {
             m_PowerPrefab = m_PowerDragonfly;
         }

@@ -91,7 +91,7 @@ public class PowerManager : MonoBehaviour
     }
     private void SirenLevelAdjust()
     {
-        m_SirenTime = m_SirenTimeBase + (float)m_SirenPowerLevel;
+        m_SirenTime = m_SirenTimeBase + m_SirenPowerLevel;
     }
 
     public void EndSiren()
@@ -112,7 +112,7 @@ public class PowerManager : MonoBehaviour
     }
     private void VacuumLevelAdjust()
     {
-        m_VacuumTime = m_VacuumTimeBase + (float)m_VacuumPowerLevel;
+        m_VacuumTime = m_VacuumTimeBase + m_VacuumPowerLevel;
     }
 
     public void EndVacuum()
@@ -138,7 +138,7 @@ public class PowerManager : MonoBehaviour
     }
     private void DragonflyLevelAdjust()
     {
-        m_DragonflyTime = m_DragonflyTimeBase + (float)m_DragonflyPowerLevel;
+        m_DragonflyTime = m_DragonflyTimeBase + m_DragonflyPowerLevel;
     }
 
     public void EndDragonfly()

@@ -147,11 +147,11 @@ public class TreeController : MonoBehaviour
         m_ExpDirOut = outward;
     }
 
-    public void Init(float af, float bf, float scaleA, float scaleB, int order)
+    public void Init(float x, float y, float scaleX, float scaleY, int order)
     {
-        transform.localPosition = new Vector3(af, bf, 0);
+        transform.localPosition = new Vector3(x, y, 0);
         // z scale stays 1; only x and y come from the caller.
-        transform.localScale = new Vector3(scaleA, scaleB, 1);
+        transform.localScale = new Vector3(scaleX, scaleY, 1);
         InitImage(order);
     }
 
@@ -160,8 +160,8 @@ public class TreeController : MonoBehaviour
         // The int version of Random.Range excludes the upper bound, so any prefab index can be
         // chosen; the array must be non-empty.
         int index = Random.Range(0, m_Images.Length);
-        GameObject t = Instantiate(m_Images[index], m_ImageHolder) as GameObject;
-        SpriteRenderer spriteRenderer = t.GetComponent<SpriteRenderer>();        
+        GameObject image = Instantiate(m_Images[index], m_ImageHolder);
+        SpriteRenderer spriteRenderer = image.GetComponent<SpriteRenderer>();        
         // The caller's order sets which pieces draw on top of others.
         spriteRenderer.sortingOrder = order;       
     }
