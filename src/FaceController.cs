@@ -30,15 +30,11 @@ public class FaceController : MonoBehaviour
         transform.localPosition = new Vector3(x, y, 0);
         transform.localScale = new Vector3(scale, scale, 1);
 
-        {
-            SpriteRenderer spriteRenderer = m_Animator.GetComponent<SpriteRenderer>();
-            // A lower face (more negative world y) gets a higher order and draws on top. y = -2.5
-            // with offset 3 gives 253, and both animators share it.
-            spriteRenderer.sortingOrder = Mathf.RoundToInt(-transform.position.y * 100 + m_OrderOffset);
-        }
-        {
-            SpriteRenderer spriteRenderer = m_HitAnimator.GetComponent<SpriteRenderer>();
-            spriteRenderer.sortingOrder = Mathf.RoundToInt(-transform.position.y * 100 + m_OrderOffset);
-        }
+        SpriteRenderer spriteRenderer = m_Animator.GetComponent<SpriteRenderer>();
+        // A lower face (more negative world y) gets a higher order and draws on top. y = -2.5 with
+        // offset 3 gives 253, and both animators share it.
+        spriteRenderer.sortingOrder = Mathf.RoundToInt(-transform.position.y * 100 + m_OrderOffset);
+        SpriteRenderer hitSpriteRenderer = m_HitAnimator.GetComponent<SpriteRenderer>();
+        hitSpriteRenderer.sortingOrder = Mathf.RoundToInt(-transform.position.y * 100 + m_OrderOffset);
     }
 }

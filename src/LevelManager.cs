@@ -17,7 +17,7 @@ public class LevelManager : MonoBehaviour
 
     public Transform m_CurrentPowerContainer;
 
-    [Header("Robo Zone")]
+    [Header("Tutorial Zone")]
     
     public bool m_Tutorial;
     public float m_TZStartLocation;

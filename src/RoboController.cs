@@ -189,14 +189,14 @@ public class RoboController : MonoBehaviour
     {
         transform.localPosition = new Vector3(x, y, 0);
         m_Arm.localScale = new Vector3(scale, scale, 1f);
-        SpriteRenderer tempAnimator = m_Animator.GetComponent<SpriteRenderer>();
-        tempAnimator.sortingOrder = Mathf.RoundToInt(-this.transform.position.y * 100f + m_OrderOffset);
+        SpriteRenderer spriteRenderer = m_Animator.GetComponent<SpriteRenderer>();
+        spriteRenderer.sortingOrder = Mathf.RoundToInt(-this.transform.position.y * 100f + m_OrderOffset);
 
         //Initialize hit animator, if there are any, since some robo contains them,some don't.
         if (m_HitAnimator != null)
         {
-            SpriteRenderer tempHitAnimator = m_HitAnimator.GetComponent<SpriteRenderer>();
-            tempHitAnimator.sortingOrder = Mathf.RoundToInt(-this.transform.position.y * 100f + m_OrderOffset);
+            SpriteRenderer hitSpriteRenderer = m_HitAnimator.GetComponent<SpriteRenderer>();
+            hitSpriteRenderer.sortingOrder = Mathf.RoundToInt(-this.transform.position.y * 100f + m_OrderOffset);
         }
         
     }
