@@ -82,7 +82,7 @@ public class PowerManager : MonoBehaviour
     public float StartSiren()
     {
         m_PowerMode = POWER_SIREN;
-        m_PlayerController.ChangeMoveMode("Monster");
+        m_PlayerController.ChangeMoveMode(PlayerController.MOVE_MODE_MONSTER);
         m_PlayerController.m_ShadowCollider.radius = 8f;
 
         //Level adjust
@@ -97,14 +97,14 @@ public class PowerManager : MonoBehaviour
     public void EndSiren()
     {
         m_PowerMode = POWER_NONE;
-        m_PlayerController.ChangeMoveMode("Normal");
+        m_PlayerController.ChangeMoveMode(PlayerController.MOVE_MODE_NORMAL);
         m_PlayerController.m_ShadowCollider.radius = 0.2f;
     }
     public float StartVacuum()
     {
         m_PlayerController.m_Vacuum.SetActive(true);
         m_PowerMode = POWER_VACUUM;
-        m_PlayerController.ChangeMoveMode("Vacuum");
+        m_PlayerController.ChangeMoveMode(PlayerController.MOVE_MODE_VACUUM);
 
         //Level adjust
         VacuumLevelAdjust();
@@ -119,13 +119,13 @@ public class PowerManager : MonoBehaviour
     {
         m_PlayerController.m_Vacuum.SetActive(false);
         m_PowerMode = POWER_NONE;
-        m_PlayerController.ChangeMoveMode("Normal");
+        m_PlayerController.ChangeMoveMode(PlayerController.MOVE_MODE_NORMAL);
     }
     public float StartDragonfly()
     {
         m_PowerMode = POWER_DRAGONFLY;
         m_PlayerController.m_HitCollider.GetComponent<CircleCollider2D>().enabled = false;
-        m_PlayerController.ChangeMoveMode("Bird");
+        m_PlayerController.ChangeMoveMode(PlayerController.MOVE_MODE_BIRD);
 
 
         Animator boxAnimator = m_PlayerController.m_BoxAnimator;
@@ -145,7 +145,7 @@ public class PowerManager : MonoBehaviour
     {
         m_PowerMode = POWER_NONE;
         m_PlayerController.m_HitCollider.GetComponent<CircleCollider2D>().enabled = true;
-        m_PlayerController.ChangeMoveMode("Normal");
+        m_PlayerController.ChangeMoveMode(PlayerController.MOVE_MODE_NORMAL);
 
         Animator boxAnimator = m_PlayerController.m_BoxAnimator;
         boxAnimator.transform.localScale = Vector3.one;
