@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Return-to-main button, active in every state except 10 and -1.
+/// Return-to-main button, active in every state except GAME_STORE_PROMPT and GAME_SPLASH_SCREEN.
 /// </summary>
 public class ButtonMain : Button
 {

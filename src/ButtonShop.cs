@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// Active in every game state except 10 and -1.
+/// Active in every game state except GAME_STORE_PROMPT and GAME_SPLASH_SCREEN.
 /// </summary>
 public class ButtonShop : Button
 {
