@@ -4,13 +4,18 @@ using Xunit;
 public class ReviveTests
 {
     /// <summary>
-    /// A run that ends at the left boundary, with the hit clip's events up to the revive choice.
+    /// A run that ends at the left boundary, with the hit clip's events, sent right after the
+    /// death frame, up to the revive choice.
     /// </summary>
     private static void DieAtTheBoundary(TestScene scene, int coins)
     {
         scene.Game.m_CoinManager.AddCoin(coins);
         scene.StartRun();
-        scene.Run("wait 3\nevent SetReviveManagerCurrentHitAnimator\nevent ReviveButtonOn\nevent SkipReviveButtonOn");
+        while (scene.Game.m_GameState == GameManager.GAME_ON)
+        {
+            scene.Frames(1);
+        }
+        scene.Run("event SetReviveManagerCurrentHitAnimator\nevent ReviveButtonOn\nevent SkipReviveButtonOn");
     }
 
     [Fact]
@@ -21,6 +26,7 @@ public class ReviveTests
             GameManager gm = scene.Game;
             PlayerController player = gm.m_PlayerController;
             DieAtTheBoundary(scene, 150);
+            Assert.Same(player.m_BoxHitAnimator, gm.m_ReviveManager.m_CurrentHitAnimator);
             Assert.Equal(0.15f, player.m_BoxHitAnimator.GetFloat("AnimSpdMultiplier"));
 
             scene.Run("tap Revive");
